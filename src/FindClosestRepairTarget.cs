@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class FindClosestRepairTarget : TortavioBehaviour 
+{
+    public string targetTag;
+
+    private GameObject lowest;
+
+
+    /// <summary>
+    /// Picks the tagged object missing the most health; when nothing is damaged the result is the
+    /// one remembered from an earlier scan, or null.
+    /// </summary>
+    public GameObject Scan()
+    {
+        if (!isActive)
+        {
+            return null;
+        }
+
+        GameObject[] allTags = GameObject.FindGameObjectsWithTag(targetTag);
+        int lowestHealth = 0;
+
+        foreach (GameObject g in allTags)
+        {
+            // Every tagged object must carry HealthAndDamage.
+            int health = g.GetComponent<HealthAndDamage>().HealthDifference();
+
+            if (health > lowestHealth)
+            {
+                lowest = g;
+                lowestHealth = health;
+            }
+        }
+
+        return lowest;
+    }
+}

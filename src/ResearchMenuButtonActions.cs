@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ResearchMenuButtonActions : MonoBehaviour
+{
+	
+	private void BackButton()
+	{
+		Application.LoadLevel("StageSelectScreen");
+	}
+}

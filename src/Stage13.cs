@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the base stage setup with no extra events.
+/// </summary>
+public class Stage13 : BaseStage {
+
+	public override void Start ()
+	{
+		base.Start ();
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class TurretPointLocation : TortavioBehaviour
+{
+    public GameObject turretPrefab;
+    public Vector3 turretLocation;
+    private MotherShip motherShip;
+
+    // Use this for initialization
+    public void SpawnTurret(Transform damageTransform)
+    {
+        motherShip = GameObject.FindGameObjectWithTag("MotherShip").GetComponent<MotherShip>();
+
+        if (motherShip.ModuleEnabled("Turrets"))
+        {
+            Vector3 x = new Vector3(transform.position.x + turretLocation.x,
+                transform.position.y + turretLocation.y, transform.position.z + turretLocation.z);
+            var turret = Instantiate(turretPrefab, x, Quaternion.identity) as GameObject;
+            turret.transform.parent = damageTransform;
+        }
+    }
+}
