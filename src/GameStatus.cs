@@ -21,6 +21,13 @@ public class GameStatus : MonoBehaviour {
 		Jumping,
 		Jumped
 	}
+	// The scripted states of the stages, as round states.
+	public const int Paused = (int)gameStatusState.Paused;
+	public const int Failed = (int)gameStatusState.Failed;
+	public const int gameWin = (int)gameStatusState.Jumping;
+	public const int MissionSuccessfull = (int)gameStatusState.Jumped;
+	public const int MissionFailed = (int)gameStatusState.Failed;
+	public const int InBetweenLevels = (int)gameStatusState.NoEnemies;
 	private bool gameOver;
     public float jumpTime = 8.0f;
 		
@@ -98,6 +105,9 @@ public class GameStatus : MonoBehaviour {
 	
 	void GameOver() {
 		gameOver = true;
+		if (gameStatus == (int)gameStatusState.Jumped) {
+			StageUnlockSystem.UnlockStage(GameObject.FindGameObjectWithTag("Stage").GetComponent<BaseStage>().nextLevel);
+		}
 		Instantiate(gameOverScreenPrefab);
 		Destroy (mainScreen);
 	}

@@ -37,6 +37,7 @@ public class MotherShip : TortavioBehaviour
     private EnergyGenerator energyGenerator;
     private HealthAndDamage healthAndDamage;
     private ScoreTracking scoreTracking;
+    private WinConditions winConditions;
 
 
     /// <summary>
@@ -55,6 +56,8 @@ public class MotherShip : TortavioBehaviour
     // Use this for initialization
     private void Start()
     {
+        winConditions = GameObject.FindGameObjectWithTag("Stage").GetComponent<WinConditions>();
+
         highlightObject =
             Instantiate(highlightObjectPrefab, transform.position, Quaternion.identity) as GameObject;
 
@@ -110,6 +113,12 @@ public class MotherShip : TortavioBehaviour
     private void Update()
     {
         scoreTracking.motherShipHealth = healthAndDamage.health;
+
+        // The jump starts once the stored energy reaches the stage's requirement.
+        if (((gameStatus.gameStatus == (int)GameStatus.gameStatusState.Playing) || (gameStatus.gameStatus == (int)GameStatus.gameStatusState.NoEnemies)) && StoredEnergy() >= winConditions.requiredJumpEnergy)
+        {
+            gameStatus.StartJump();
+        }
 
         // jumpInitiated makes the jump start only once even though the win state persists across
         // frames.
