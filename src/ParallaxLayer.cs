@@ -28,7 +28,7 @@ public class ParallaxLayer : TortavioBehaviour
 				}
 				Vector3 direction = (this.lastCameraPosition - Camera.main.transform.position).normalized;
 				direction.z = 0;
-				this.transform.position -= (direction * this.scrollSpeed * Time.deltaTime);
+				this.transform.position += (direction * this.scrollSpeed * Time.deltaTime);
 			}
 			// Updated even when scrollSpeed is zero so a later speed change starts from the
 			// current position.

@@ -34,7 +34,7 @@ public class ZoomCamera : TortavioBehaviour {
 
 				// Pinching apart makes the distance grow, so the difference is negative and the
 				// view zooms in; e.g. diff -10, amount 1, magnitude 0.1 shrinks size by 1.
-				thisCamera.orthographicSize -= deltaMagnitudeDiff * zoomAmount * zoomMagnitude;
+				thisCamera.orthographicSize += deltaMagnitudeDiff * zoomAmount * zoomMagnitude;
 
 				// Clamp after the change so the size always ends within zoomMin to zoomMax,
 				// whatever the step size.
