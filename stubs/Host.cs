@@ -45,15 +45,15 @@ namespace UnityEngine {
 			World.time += Time.deltaTime;
 			Time.frameCount++;
 			var bs = World.behaviours.ToArray();
-			foreach (var b in bs) if (World.Live(b) && b.enabled && !b.started) { b.started = true; World.Call(b, "Start"); }
-			foreach (var b in bs) if (World.Live(b) && b.enabled && b.started) World.Call(b, "Update");
+			foreach (var b in bs) if (World.Live(b) && b.enabled && !b.started) { b.started = true; World.Safe(() => World.Call(b, "Start")); }
+			foreach (var b in bs) if (World.Live(b) && b.enabled && b.started) World.Safe(() => World.Call(b, "Update"));
 			foreach (var c in World.cos.ToArray()) {
 				if (!c.done && !World.Live(c.owner)) c.done = true;
-				if (!c.done && World.Ready(c)) World.Advance(c);
+				if (!c.done && World.Ready(c)) World.Safe(() => World.Advance(c));
 			}
 			World.cos.RemoveAll(c => c.done);
-			foreach (var b in bs) if (World.Live(b) && b.enabled && b.started) World.Call(b, "LateUpdate");
-			foreach (var b in bs) if (World.Live(b) && b.enabled && b.started) World.Call(b, "OnGUI");
+			foreach (var b in bs) if (World.Live(b) && b.enabled && b.started) World.Safe(() => World.Call(b, "LateUpdate"));
+			foreach (var b in bs) if (World.Live(b) && b.enabled && b.started) World.Safe(() => World.Call(b, "OnGUI"));
 			World.Triggers();
 			World.Flush();
 			if (World.pendingLevel != null) {
@@ -121,6 +121,10 @@ namespace UnityEngine {
 			if (m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, args, null) is IEnumerator e) b.StartCoroutine(e);
 			return true;
 		}
+		// As in Unity, an exception in a message or coroutine is logged and the frame goes on.
+		internal static void Safe(Action a) {
+			try { a(); } catch (Exception e) { Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
+		}
 		internal static void Call(MonoBehaviour b, string name) => Invoke(b, Find(b.GetType(), name, 0), null);
 		internal static void Awake(MonoBehaviour b) { b.awoken = true; Call(b, "Awake"); }
 
@@ -180,7 +184,7 @@ namespace UnityEngine {
 					if (!contacts.Contains(key)) enter.Add((a, b));
 				}
 			contacts = now;
-			foreach (var (a, b) in enter) { Trigger(a, b); Trigger(b, a); }
+			foreach (var (a, b) in enter) { Safe(() => Trigger(a, b)); Safe(() => Trigger(b, a)); }
 		}
 
 		static void Trigger(Collider self, Collider other) {
@@ -204,12 +208,12 @@ namespace UnityEngine {
 			if (o is GameObject g) {
 				var all = new List<GameObject>();
 				Collect(g, all);
-				if (notify) foreach (var x in all) foreach (var c in x.comps.ToArray()) if (c is MonoBehaviour b && !b.dead && b.awoken) Call(b, "OnDestroy");
+				if (notify) foreach (var x in all) foreach (var c in x.comps.ToArray()) if (c is MonoBehaviour b && !b.dead && b.awoken) Safe(() => Call(b, "OnDestroy"));
 				foreach (var x in all) { x.dead = true; foreach (var c in x.comps) c.dead = true; }
 				g.transform.p?.kids.Remove(g.transform);
 			} else if (o is Component c) {
 				if (c is Transform) return;
-				if (notify && c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy");
+				if (notify && c is MonoBehaviour b && b.awoken) Safe(() => Call(b, "OnDestroy"));
 				c.dead = true; c.go.comps.Remove(c);
 			} else o.dead = true;
 		}
