@@ -131,6 +131,9 @@ public class GameStatus : MonoBehaviour {
 	IEnumerator FailGame () {
     // Three seconds of scaled time pass between Failing and Failed.
     yield return new WaitForSeconds(3f);
-		gameStatus = (int)gameStatusState.Failed;
+		// A scripted end set meanwhile (Stage41's success) is kept.
+		if (gameStatus == (int)gameStatusState.Failing) {
+			gameStatus = (int)gameStatusState.Failed;
+		}
 	}
 }

@@ -11,8 +11,6 @@ public class TortavioQueueBehaviour : TortavioBehaviour {
 	[HideInInspector]
 	public bool isQueued;
 	[HideInInspector]
-	public bool wasInPlay;
-	[HideInInspector]
 	public string activeTag;
 	[HideInInspector]
 	public int spawnFrame;

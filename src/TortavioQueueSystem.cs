@@ -56,11 +56,10 @@ public class TortavioQueueSystem : MonoBehaviour {
 		queued.isQueued = false;
 		queued.gameObject.tag = queued.activeTag;
 		SetInPlay(queued.transform, true);
-		// An object back from play is reset, unless it has not yet run its Start.
-		if (queued.wasInPlay && queued.spawnFrame < Time.frameCount) {
+		// An object that has run its Start (spawned in an earlier frame, primed ones included) is reset.
+		if (queued.spawnFrame < Time.frameCount) {
 			queued.SendMessage("OnReset", SendMessageOptions.DontRequireReceiver);
 		}
-		queued.wasInPlay = true;
 		return queued.gameObject;
 	}
 
