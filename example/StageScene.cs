@@ -12,6 +12,9 @@ public static class StageScene {
 		{ "Harvest", "Research_Tower_Harvest" }, { "Power", "Research_Tower_Power" }, { "Repair", "Research_Tower_Repair" },
 		{ "Vulcan", "Research_Tower_Vulcan" }, { "Rocket", "Research_Tower_Missile" }, { "Laser", "Research_Tower_Laser" },
 		{ "Plasma", "Research_Tower_Plasma" }, { "Matter", "Research_Tower_Matter" } };
+	/// <summary>The research a tower's support mode needs (BaseTower.researchSecondary); the others have "".</summary>
+	public static readonly Dictionary<string, string> SupportResearch = new Dictionary<string, string> {
+		{ "Laser", "Research_Tower_Shield" }, { "Rocket", "Research_Tower_AntMissile" }, { "Plasma", "Research_Tower_Emp" }, { "Matter", "Research_Tower_Recharge" } };
 	/// <summary>Queue system prefab types (each also a key of Stage.Prefabs).</summary>
 	public static readonly string[] QueueTypes = { "EnemyShip", "Fighter", "EnemyProjectile", "EnemyRocket", "VulcanProjectile",
 		"ShotgunProjectile", "Rocket", "Plasma", "Emp", "Matter", "Explosion", "SmallExplosion", "Flak", "ShieldHit", "WeaponFlare" };
@@ -168,6 +171,7 @@ public static class StageScene {
 		// Towers: a core per type (BaseTower subclass and systems), platform pieces per stage evolution.
 		Action<GameObject> Tw<T>(string type, int usage, Action<T> more = null) where T : BaseTower => C<T>(b => {
 			b.towerType = type; b.powerUsage = usage; b.healthBarPrefab = P["HealthBar"]; b.healthBarPosition = new Vector2(0, -25);
+			b.researchSecondary = SupportResearch.TryGetValue(type, out var r) ? r : "";   // the menu's mode toggle needs it (TowerMenuScreenToggleButton)
 			b.highlightObjectPrefab = P["Highlight"]; b.towerUpdatePrefab = b.towerTogglePrefab = P["TowerUpdate"]; more?.Invoke(b); });
 		Action<GameObject> Rot = C<SetPackedSpriteFrameRotation>(r => r.useWeaponTarget = true);
 		var cores = new Dictionary<string, Action<GameObject>[]> {

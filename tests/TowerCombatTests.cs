@@ -1,0 +1,140 @@
+using System;
+using System.Linq;
+using Xunit;
+using UnityEngine;
+
+// Job 13: towers fighting, on the stage scene; enemies come from the queue system and hold still (speed 0).
+public class TowerCombatTests {
+	StageScene.Stage stage;
+	public TowerCombatTests() { Host.Reset(); }
+
+	void Build(Action<StageScene.Stage> configure = null) {
+		Host.Reset();
+		stage = StageScene.Build(new StageScene.Options { spawnDelay = 1e4f, configure = s => {
+			s.Prefabs["EnemyShip"].GetComponent<EngineSystem>().speed = 0;
+			s.Prefabs["EnemyShip"].GetComponent<HealthAndDamage>().health = s.Prefabs["EnemyShip"].GetComponent<HealthAndDamage>().maxHealth = 5000;
+			configure?.Invoke(s); } });
+		Host.Step();
+	}
+	BaseTower Tower(string type, float x, float y, bool combat = true) {
+		var t = stage.Factory.BuildTower(type, new Vector3(x, y, 0)).GetComponent<BaseTower>();
+		Host.Step();
+		if (!combat) t.SetCombatMode(false, null);
+		return t;
+	}
+	GameObject Enemy(float x, float y) {
+		var e = stage.Queue.Pop("EnemyShip");
+		e.transform.position = new Vector3(x, y, 0);
+		return e;
+	}
+	static HealthAndDamage Hp(Component c) => c.GetComponent<HealthAndDamage>();
+	static HealthAndDamage Hp(GameObject g) => g.GetComponent<HealthAndDamage>();
+	static bool Until(Func<bool> done, float seconds) {
+		for (float t = 0; t < seconds && !done(); t += Host.FrameLength) Host.Step();
+		return done();
+	}
+	// an effect popped from the queue and not yet parked again (it plays and parks on its first frame)
+	static Vector3 Fx(string name) => GameObject.FindGameObjectsWithTag("Untagged").First(g => g.name == name + "(Clone)" && g.transform.position.x < 1e4).transform.position;
+
+	[Fact]
+	public void EveryTowerTypeFiresAtTheNearestEnemyInRange() {
+		// first hit = power + power/8 at level 1 (Vulcan fires four 11s, the laser a beam, the rest queued shots)
+		foreach (var (type, hit) in new[] { ("Vulcan", 11), ("Laser", 45), ("Rocket", 67), ("Plasma", 56), ("Matter", 90) }) {
+			Build();
+			var tower = Tower(type, 80, 0);
+			GameObject near = Enemy(80, 120), far = Enemy(80, -180);
+			Assert.True(Until(() => Hp(near).health < 5000, 8), type);
+			Assert.Equal((near, 5000 - hit, 5000), (tower.GetComponent<WeaponSystem>().target, Hp(near).health, Hp(far).health));
+		}
+	}
+
+	[Fact]
+	public void ShotsCanBurstIntoFlakOrDamageOverTime() {
+		Build(s => { s.Prefabs["Rocket"].GetComponent<Projectile>().flakChance = 100; s.Prefabs["Matter"].GetComponent<Projectile>().doesDamageOverTime = true; });
+		Tower("Rocket", 80, 0); Tower("Matter", -80, 0);
+		GameObject a = Enemy(80, 200), b = Enemy(-80, 120);
+		// the rocket bursts into flak 0.2-0.75 s out, short of its target, and goes back to the queue
+		GameObject rocket = null;
+		Assert.True(Until(() => (rocket = GameObject.FindGameObjectsWithTag("FriendlyFire").FirstOrDefault(g => g.name == "Rocket(Clone)")) != null, 5));
+		Assert.True(Until(() => rocket.GetComponent<Projectile>().isQueued, 1));
+		Assert.InRange(Fx("Flak").y, 25, 120);
+		Assert.Equal(5000, Hp(a).health);
+		// the matter shot's damage comes in 3 ticks of 90, one second apart
+		Assert.True(Until(() => Hp(b).health < 5000, 10));
+		Assert.Equal(4910, Hp(b).health);
+		Host.Run(1); Assert.Equal(4820, Hp(b).health);
+		Host.Run(1); Assert.Equal(4730, Hp(b).health);
+	}
+
+	[Fact]
+	public void SupportModesShotgunShieldAntiMissileEmpAndEmpower() {
+		// Vulcan: the shotgun rings the tower with 8 shots, straight up among them; the gun stays silent
+		Build();
+		var t = Tower("Vulcan", 80, 0, false);
+		var e = Enemy(80, 100);
+		Assert.True(Until(() => Hp(e).health < 5000, 8));
+		Assert.Equal(4989, Hp(e).health);
+		Assert.Null(t.GetComponent<WeaponSystem>().target);
+
+		// Laser: the shield (radius half the range) takes the enemy's shots at the mothership
+		Build(s => s.Prefabs["EnemyShip"].GetComponent<WeaponSystem>().systemPower = 100);
+		t = Tower("Laser", 80, 0, false);
+		Enemy(200, 0);
+		var shield = Hp(t.GetComponent<LaserTower>().shieldSystem);
+		Assert.True(Until(() => shield.health < 200, 10));
+		Assert.True(shield.collider.enabled);
+		Assert.Equal(2000, Hp(stage.MotherShip).health);
+
+		// Rocket: anti-missile beams send enemy rockets back to the queue before they arrive
+		Build(s => { var w = s.Prefabs["EnemyShip"].GetComponent<WeaponSystem>(); w.weaponPrefabType = "EnemyRocket"; w.weaponSpeed = 60; });
+		Tower("Rocket", 80, 0, false);
+		Enemy(200, 0);
+		Host.Run(15);
+		Assert.Equal(2000, Hp(stage.MotherShip).health);
+
+		// Plasma: EMP rounds stop the enemy's weapon and engine
+		Build();
+		Tower("Plasma", 80, 0, false);
+		e = Enemy(80, 120);
+		Assert.True(Until(() => e.GetComponent<WeaponSystem>().isBeingEMPed, 10));
+		Assert.True(e.GetComponent<EngineSystem>().isBeingEMPed);
+
+		// Matter: the empower beam adds 22 to the next shot of the nearest tower
+		Build();
+		Tower("Matter", 80, 0, false); Tower("Rocket", 80, 40);
+		Host.Run(8);
+		e = Enemy(80, 200);
+		Assert.True(Until(() => Hp(e).health < 5000, 8));
+		Assert.Equal(5000 - 67 - 22, Hp(e).health);
+	}
+
+	[Fact]
+	public void RepairHealsTheMostDamagedTower() {
+		Build();
+		Tower("Repair", 80, 0);
+		BaseTower near = Tower("Vulcan", 80, 40), far = Tower("Laser", 40, -100);
+		Hp(near).ApplyDamage(50); Hp(far).ApplyDamage(100);
+		Assert.True(Until(() => Hp(far).health > 200, 8));
+		Assert.Equal((250, 222), (Hp(near).health, Hp(far).health));
+	}
+
+	[Fact]
+	public void DestroyedThingsExplodeAndEnemiesReturnToTheQueue() {
+		Build(s => s.Prefabs["EnemyShip"].GetComponent<HealthAndDamage>().health = s.Prefabs["EnemyShip"].GetComponent<HealthAndDamage>().maxHealth = 150);
+		var tower = Tower("Matter", 80, 0);
+		var e = Enemy(80, 120);
+		int energy = 0;
+		Assert.True(Until(() => { if (e.GetComponent<EnemyShip>().isQueued) return true; energy = stage.StoredEnergy; return false; }, 10));
+		Assert.Equal(new Vector3(80, 120, 0).ToString(), Fx("Explosion").ToString());
+		Assert.Equal(("Untagged", energy + 50, 1), (e.tag, stage.StoredEnergy, stage.Score.enemyShipsKilled));
+		var again = stage.Queue.Pop("EnemyShip");
+		Host.Step();   // the explosion plays and parks
+		Assert.Equal((e, 150), (again, Hp(again).health));
+
+		Hp(tower).ApplyDamage(300);
+		Assert.Equal(new Vector3(80, 0, 0).ToString(), Fx("Explosion").ToString());
+		Host.Step();
+		Assert.False(tower);
+		Assert.Equal((0, 1), (stage.Tracker.matterCount, stage.Score.towersLost));
+	}
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Linq;
+using Xunit;
+using UnityEngine;
+using static StageScene;
+
+// Job 14: the tower menu. The stage scene's upgrade menu gets its buttons and price numbers here, as a scene file holds them.
+public class TowerMenuTests {
+	Stage stage;
+	GameObject upgrade, toggle, sell, destroy, upgradePrice, sellPrice;
+	public TowerMenuTests() { Host.Reset(); }
+
+	BaseTower Scene(string type, string research = null) {
+		Host.Reset();
+		var o = new Options { spawnDelay = 1e4f, configure = s => {
+			var menu = s.MenuToggle.upgradeMenu.transform;
+			var digits = Host.Prefab(() => Make("Digits", null, C<TextMesh>(), Rend));
+			GameObject Kid(float dx, float dy, string click, params Action<GameObject>[] parts) {
+				var k = Make(click ?? "Price", null, parts);
+				if (click != null) { Spr(40, 40)(k); Box(40, 40)(k); k.AddComponent<TortavioGuiObject>().onClickMethodName = click; }
+				k.transform.parent = menu; k.transform.position = menu.position + new Vector3(dx, dy, 0);
+				return k;
+			}
+			upgrade = Kid(0, 0, "UpgradeButton", C<TowerMenuScreenUpdateButton>());
+			toggle = Kid(50, 0, "ToggleButton", C<TowerMenuScreenToggleButton>());
+			sell = Kid(100, 0, "SellButton", C<TowerMenuScreenActions>(a => a.explosionPrefabType = "Explosion"));
+			destroy = Kid(150, 0, "DestroyButton", C<TowerMenuScreenActions>(a => a.explosionPrefabType = "Explosion"));
+			upgradePrice = Kid(0, 40, null, C<NumberSystem>(n => n.numbersPrefab = digits), C<TowerMenuUpgradePrice>());
+			sellPrice = Kid(100, 40, null, C<NumberSystem>(n => n.numbersPrefab = digits), C<TowerMenuSellPrice>());
+		} };
+		if (research != null) o.research[research] = 1;
+		stage = Build(o);
+		var tower = stage.Factory.BuildTower(type, new Vector3(80, 0, 0)).GetComponent<BaseTower>();
+		Host.Run(2.5f);   // powered
+		Host.ClickWorld(stage.MainCamera, tower.transform.position);
+		Host.Run(1.5f);   // the menu has slid in
+		return tower;
+	}
+	void Click(GameObject button) => Host.ClickWorld(stage.GuiCamera, button.transform.position);
+	static bool Until(Func<bool> done, float seconds) {
+		for (float t = 0; t < seconds && !done(); t += Host.FrameLength) Host.Step();
+		return done();
+	}
+	static int Frame(GameObject g) => g.GetComponent<PackedSprite>().curFrame;
+	static string Text(GameObject g) => g.GetComponent<NumberSystem>().numbers.GetComponent<TextMesh>().text;
+
+	[Fact]
+	public void SelectingATowerSlidesInTheUpgradeMenuToUpgradeToggleAndSell() {
+		var tower = Scene("Vulcan");
+		var m = stage.MenuToggle;
+		Assert.Equal((true, tower.gameObject, 0), (tower.GetComponent<SelectObject>().selected, m.tower, m.toggle));
+		Assert.Equal((m.forwardX, m.backX, m.backX), (m.upgradeMenu.transform.position.x, m.combatMenu.transform.position.x, m.utilityMenu.transform.position.x));
+		Assert.Contains(tower.transform.Cast<Transform>(), k => k.GetComponent<HighlightableObject>() && k.renderer.enabled);
+		Assert.Equal(("200", "200", 0), (Text(upgradePrice), Text(sellPrice), Frame(upgrade)));
+
+		Click(upgrade);
+		float clicked = Time.time;
+		int energy = 0;
+		Assert.True(Until(() => { if (tower.hasLevel.level == 2) return true; energy = stage.StoredEnergy; Assert.False(tower.SystemChecks()); return false; }, 3.2f));
+		Assert.InRange(Time.time - clicked, 2.9f, 3.1f);
+		Assert.Equal(energy - 250, stage.StoredEnergy);   // paid by the level reached: 1.25 x 200
+		Host.Run(0.3f);
+		Assert.Equal(("250", "150", 1), (Text(upgradePrice), Text(sellPrice), Frame(upgrade)));
+
+		Assert.Equal(1, Frame(toggle));
+		Click(toggle);
+		Host.Run(1.8f);
+		Assert.True(tower.combatMode == false && !tower.SystemChecks());
+		Host.Run(0.3f);
+		Assert.Equal(0, Frame(toggle));
+		Assert.True(tower.SystemChecks());
+
+		energy = stage.StoredEnergy;
+		Click(sell);
+		Assert.False(tower);
+		Assert.Equal(energy + 150, stage.StoredEnergy);
+		Assert.Equal(2, m.toggle);
+	}
+
+	[Fact]
+	public void ToggleNeedsASupportTypeAndItsResearchAndDestroyHurtsEnemiesInItsRadius() {
+		BaseTower tower = null;
+		foreach (var (type, research, allowed) in new[] { ("Repair", null, false), ("Laser", null, false), ("Laser", "Research_Tower_Shield", true) }) {
+			tower = Scene(type, research);
+			Click(toggle);
+			Host.Run(2.5f);
+			Assert.Equal((type, research, !allowed), (type, research, tower.combatMode));
+		}
+		GameObject Enemy(float y) { var e = stage.Queue.Pop("EnemyShip"); e.transform.position = new Vector3(80, y, 0); return e; }
+		GameObject near = Enemy(25), away = Enemy(60);
+		Click(destroy);
+		Assert.False(tower);
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "Explosion(Clone)"
+			&& Mathf.Abs(g.transform.position.x - 80) <= 8 && Mathf.Abs(g.transform.position.y) <= 8));
+		Assert.True(near.GetComponent<EnemyShip>().isQueued);
+		Assert.Equal(150, away.GetComponent<HealthAndDamage>().health);
+		Assert.Equal(2, stage.MenuToggle.toggle);
+	}
+}
