@@ -54,6 +54,7 @@ public class MatterTower : BaseTower {
 			findClosestTarget.targetTag = "Enemy";
 			
 			weaponSystem.canFire = true;
+			empowerSystem.canFire = false;
 			
 			
 			if(weaponSystem.target == null) {
@@ -72,6 +73,7 @@ public class MatterTower : BaseTower {
 			findClosestTarget.targetTag = "Tower";
 			
 			empowerSystem.canFire = true;
+			weaponSystem.canFire = false;
 			
 			// In support mode the target is rescanned every poll, so it moves to whichever tower
 			// is now closest.

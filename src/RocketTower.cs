@@ -46,6 +46,7 @@ public class RocketTower : BaseTower {
 		else if(combatMode){
 			
 			weaponSystem.canFire = true;
+			antiMissileSystem.canFire = false;
 			
 			
 			if(weaponSystem.target == null) {
@@ -56,6 +57,7 @@ public class RocketTower : BaseTower {
 		}
 		else {
 			antiMissileSystem.canFire = true;
+			weaponSystem.canFire = false;
 		}
 		
 		StartCoroutine(TowerUpdate());

@@ -45,8 +45,8 @@ public class WeaponSystem : BaseSystem
 				}
 				return modPower;	
 			}
-			// Other tower types use the unmodified base power.
-			return base.ModifiedPower();
+			// Other tower types use the base power, read once so an empower bonus is kept.
+			return modPower;
 		}
 		return base.ModifiedPower();
 	}

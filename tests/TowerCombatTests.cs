@@ -85,12 +85,21 @@ public class TowerCombatTests {
 		Assert.True(shield.collider.enabled);
 		Assert.Equal(2000, Hp(stage.MotherShip).health);
 
-		// Rocket: anti-missile beams send enemy rockets back to the queue before they arrive
+		// Rocket, toggled after its first hit: its gun stops and anti-missile beams send enemy rockets back to the queue
+		// before they arrive at the mothership or the tower; back in combat mode, the reverse
 		Build(s => { var w = s.Prefabs["EnemyShip"].GetComponent<WeaponSystem>(); w.weaponPrefabType = "EnemyRocket"; w.weaponSpeed = 60; });
-		Tower("Rocket", 80, 0, false);
-		Enemy(200, 0);
+		t = Tower("Rocket", 80, 0);
+		e = Enemy(200, 0);
+		int Hit() => Hp(stage.MotherShip).health + Hp(t).health;
+		Assert.True(Until(() => Hp(e).health < 5000, 8));
+		t.SetCombatMode(false, null);
+		Host.Run(5);
+		var (enemyHp, hit) = (Hp(e).health, Hit());
 		Host.Run(15);
-		Assert.Equal(2000, Hp(stage.MotherShip).health);
+		Assert.Equal((enemyHp, hit), (Hp(e).health, Hit()));
+		t.SetCombatMode(true, null);
+		Host.Run(15);
+		Assert.True(Hp(e).health < enemyHp && Hit() < hit);
 
 		// Plasma: EMP rounds stop the enemy's weapon and engine
 		Build();
@@ -99,13 +108,30 @@ public class TowerCombatTests {
 		Assert.True(Until(() => e.GetComponent<WeaponSystem>().isBeingEMPed, 10));
 		Assert.True(e.GetComponent<EngineSystem>().isBeingEMPed);
 
-		// Matter: the empower beam adds 22 to the next shot of the nearest tower
+		// Matter, toggled after its first hit: its gun stops and the empower beam adds 22 to the next shot of the nearest
+		// tower, a Vulcan out of the enemy's reach; back in combat mode, the reverse
 		Build();
-		Tower("Matter", 80, 0, false); Tower("Rocket", 80, 40);
-		Host.Run(8);
-		e = Enemy(80, 200);
+		t = Tower("Matter", 80, 0);
+		Tower("Vulcan", 40, -120);
+		e = Enemy(80, 150);
 		Assert.True(Until(() => Hp(e).health < 5000, 8));
-		Assert.Equal(5000 - 67 - 22, Hp(e).health);
+		t.SetCombatMode(false, null);
+		Host.Run(3);
+		enemyHp = Hp(e).health;
+		Host.Run(5);
+		Assert.Equal(enemyHp, Hp(e).health);
+		e.transform.position = new Vector3(40, -300, 0);   // in the Vulcan's range only
+		Assert.True(Until(() => Hp(e).health < enemyHp, 8));
+		Assert.Equal(enemyHp - 11 - 22, Hp(e).health);
+		t.SetCombatMode(true, null);
+		Host.Run(5);   // the toggle, and the bonus given meanwhile is spent
+		var hits = new System.Collections.Generic.List<int>();
+		for (int i = 0, last = Hp(e).health; i < 180; i++, last = Hp(e).health) { Host.Step(); if (Hp(e).health < last) hits.Add(last - Hp(e).health); }
+		Assert.True(hits.Count > 10);
+		Assert.All(hits, h => Assert.Equal(11, h));
+		e.transform.position = new Vector3(80, 150, 0);   // in the Matter's range only: its gun fires again
+		enemyHp = Hp(e).health;
+		Assert.True(Until(() => Hp(e).health < enemyHp, 8));
 	}
 
 	[Fact]
