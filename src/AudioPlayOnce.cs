@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 [System.Serializable]
 public class AudioClipSet {
@@ -41,6 +42,15 @@ public class AudioPlayOnce : MonoBehaviour {
 			Play ();
 
 		}
+	}
+
+	// The queue system resets a reused effect before its user places it, so it plays again a
+	// frame later, where it is used, as a fresh one does from Start.
+	IEnumerator OnReset () {
+
+		yield return null;
+
+		Start ();
 	}
 
 	public void Play () {

@@ -27,6 +27,19 @@ public class SoundTests {
 		var channels = GameObject.FindGameObjectsWithTag("Channel").Select(c => c.GetComponent<AudioSource>()).ToArray();
 		Assert.Equal(18, channels.Length);
 
+		// A pooled explosion used three times sounds each time where it was put, and goes back to its queue.
+		GameObject boom = null;
+		foreach (var x in new[] { 10f, 20f, 30f }) {
+			var fx = s.Queue.Pop("Explosion");
+			Assert.Same(boom ?? fx, fx);
+			boom = fx;
+			fx.transform.position = new Vector3(x, 0, 0);
+			Host.Step();
+			Assert.Contains(channels, c => c.isPlaying && c.clip.name == "Explosion" && c.transform.position.x == x);
+			Assert.True(fx.GetComponent<TortavioQueueBehaviour>().isQueued);
+		}
+		Host.Run(1.1f);
+
 		// The last set whose chance covers the 1-99 roll wins; the pitch is random within its range unless fixed.
 		AudioClip a = StageScene.Clip("A", 0), b = StageScene.Clip("B", 0), held = StageScene.Clip("Held", 60);
 		var once = Sound(0, Set(a), Set(b, 30));
