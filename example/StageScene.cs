@@ -18,6 +18,9 @@ public static class StageScene {
 	/// <summary>Queue system prefab types (each also a key of Stage.Prefabs).</summary>
 	public static readonly string[] QueueTypes = { "EnemyShip", "Fighter", "EnemyProjectile", "EnemyRocket", "VulcanProjectile",
 		"ShotgunProjectile", "Rocket", "Plasma", "Emp", "Matter", "Explosion", "SmallExplosion", "Flak", "ShieldHit", "WeaponFlare" };
+	/// <summary>The settings menu's buttons, by their click handlers (SettingsMenuScreenAction).</summary>
+	public static readonly string[] SettingsButtons = { "SoundToggleButton", "InterfaceToggleButton", "EffectsToggleButton", "HelpButton",
+		"ReplayButton", "QuitToMenuButton", "QuitGameButton", "CloseButton" };
 	/// <summary>World x of the GUI camera: far from the play field, so main-camera rays never meet GUI colliders.</summary>
 	public const float GuiX = 10000;
 	static readonly string[] Evo = { "One", "Two", "Three", "Four" };
@@ -25,7 +28,7 @@ public static class StageScene {
 	public sealed class Options {
 		public Type stageClass = typeof(BaseStage);        // BaseStage or a subclass (Stage11..., TutorialStage)
 		public int stageEvolution = 1;                      // BaseStage.stageEvolution: picks tower/enemy art sets (1-4)
-		public string thisLevel = "Stage11", nextLevel = "Stage12";
+		public string thisLevel = "Stage1-1", nextLevel = "Stage1-2";
 		public int requiredJumpEnergy = 6000;               // WinConditions
 		public int startEnergy = 1000;                      // the mothership's stored energy at start
 		public int motherShipHealth = 2000;
@@ -40,7 +43,7 @@ public static class StageScene {
 
 	public sealed class Stage {
 		public Camera MainCamera, GuiCamera;
-		public GameObject StageObject, MainScreen, BGMPlayer;
+		public GameObject StageObject, MainScreen, BGMPlayer, SettingsButton;
 		public BaseStage BaseStage; public WinConditions Win; public EnemySpawner Spawner;
 		public GameStatus Status; public ScoreTracking Score; public TowerFactory Factory; public TortavioQueueSystem Queue;
 		public TowerTracker Tracker; public TowerMenuToggle MenuToggle;
@@ -211,6 +214,20 @@ public static class StageScene {
 				C<TortavioGuiObject>(g => g.onClickMethodName = "ButtonPressed"), C<RotateOnY>(r => r.rotationDelay = 0.1f));
 		Pf("EnemiesEliminatedDialog", null); Pf("GameOverScreen", null); Pf("AudioChannel", null, C<AudioSource>());
 
+		// The settings menu the HUD's settings button opens: options, its eight buttons, and the help its help button shows.
+		Action<GameObject> Btn(string click) => g => { Spr(40, 40)(g); Box(40, 40)(g); C<TortavioGuiObject>(t => t.onClickMethodName = click)(g); };
+		Pf("SettingsOptions", null); Pf("TowerHelp", null); Pf("MotherShipHelp", null);
+		Pf("HelpScreen", null, At(GuiX, 100), C<HelpScreen>(h => { h.towerHelpPrefab = P["TowerHelp"]; h.motherShipHelpPrefab = P["MotherShipHelp"]; }),
+			Kid("TowerHelpButton", null, new Vector3(-50, 0), Btn("TowerHelpButton"), C<HelpScreenActions>()),
+			Kid("MotherShipHelpButton", null, new Vector3(50, 0), Btn("MotherShipHelpButton"), C<HelpScreenActions>()));
+		var settings = new List<Action<GameObject>> { At(GuiX, 0), C<SettingsMenuScreen>(m => m.optionsPrefab = P["SettingsOptions"]) };
+		for (int i = 0; i < SettingsButtons.Length; i++) {
+			int k = i;
+			settings.Add(Kid(SettingsButtons[k], null, new Vector3(50 * k - 175, 0), Btn(SettingsButtons[k]), C<SettingsMenuScreenAction>(a => {
+				a.isSoundButton = k == 0; a.isToggleButton = k == 1; a.isToggleEffectsbutton = k == 2; a.helpPrefab = P["HelpScreen"]; })));
+		}
+		Pf("SettingsMenu", "SettingsMenu", settings.ToArray());
+
 		Host.Scene(() => {
 			var links = new List<QueueLinks>();
 			foreach (var t in QueueTypes) links.Add(new QueueLinks { prefabType = t, prefab = P[t] });
@@ -226,7 +243,10 @@ public static class StageScene {
 				C<TortavioBGMManager>(b => { b.defaultTrack = Clip("DefaultTrack", 120); b.stageTracks = new[] { Clip("StageTrack1", 120), Clip("StageTrack2", 120) }; }));
 			// HUD: the utility and combat rows of tower buttons (made for researched towers only), and the upgrade menu parked aside.
 			float fx = GuiX - 480;
-			var screen = Make("MainScreen", "MainScreen", At(GuiX, 0));
+			var screen = Make("MainScreen", "MainScreen", At(GuiX, 0), C<MainScreenSetPosition>(m => m.positionTwoY = 630));   // the interface toggle puts the HUD at the top
+			s.SettingsButton = Make("SettingsButton", null, At(GuiX + 460, -340), Btn("SettingsButton"), Layer(8),
+				C<SettingsButtonActions>(b => b.settingsMenuPrefab = P["SettingsMenu"]));
+			s.SettingsButton.transform.parent = screen.transform;
 			GameObject Menu(string name, float x, float y, bool utility, bool combat) {
 				var m = Make(name, null, At(x, y), C<TowerMenuDisplay>(d => { d.isUtilitySet = utility; d.isCombatSet = combat; d.leftOffset = 0; d.buttonOffset = 44;
 					d.harvestTowerButton = P["HarvestButton"]; d.powerTowerButton = P["PowerButton"]; d.repairTowerButton = P["RepairButton"];

@@ -23,7 +23,7 @@ public class GameStatus : MonoBehaviour {
 	}
 	// The scripted states of the stages, as round states.
 	public const int Paused = (int)gameStatusState.Paused;
-	public const int Failed = (int)gameStatusState.Failed;
+	public const int Failed = (int)gameStatusState.Failing;
 	public const int gameWin = (int)gameStatusState.Jumping;
 	public const int MissionSuccessfull = (int)gameStatusState.Jumped;
 	public const int MissionFailed = (int)gameStatusState.Failed;

@@ -31,7 +31,7 @@ public class Hangar : TortavioBehaviour
 
     private IEnumerator SpawnFighter(float wait)
     {
-        // Runs once: after the wait, at most one fighter is launched per call.
+        // After the wait one fighter is launched, and the next wait starts until the limit is reached.
         yield return new WaitForSeconds(wait);
 
         if (launched < limit)
@@ -44,6 +44,8 @@ public class Hangar : TortavioBehaviour
             fighter.transform.position = position;
 
             launched++;
+
+            StartCoroutine(SpawnFighter(wait));
         }
     }
 }

@@ -94,8 +94,8 @@ public class ShadowTower : TortavioBehaviour {
 		}
 		
 		Vector3 offsetTowerMousePosition = Input.mousePosition;
-		// Subtracting -20 is adding 20, so the test point is shifted right and up on screen.
-		offsetTowerMousePosition.x -= -20;
+		// The test point is shifted left and up on screen, as the tower is.
+		offsetTowerMousePosition.x -= 20;
         offsetTowerMousePosition.y += 20;
 		
 		ray = Camera.main.ScreenPointToRay(offsetTowerMousePosition);

@@ -43,8 +43,6 @@ public class Stage21 : BaseStage {
 			// failure.
 			GameObject.FindGameObjectWithTag("Stage").GetComponent<WinConditions>().requiredJumpEnergy = 10000000;
 			
-			GameObject.FindGameObjectWithTag("MotherShip").GetComponent<MotherShip>().StopAllCoroutines();
-			
 			StartCoroutine(ShowFailed ());
 		}
 	}

@@ -28,6 +28,7 @@ public class TowerMenuScreenToggleButton : TortavioBehaviour
 				GameObject tower = towerMenuToggle.tower;
 				if (tower != null)
 				{
+					isDisabled = false;
 					// Repair, Harvest and Power towers never get a combat-mode toggle.
 					if (tower.GetComponent<BaseTower>().towerType == "Repair" || tower.GetComponent<BaseTower>().towerType == "Harvest" || tower.GetComponent<BaseTower>().towerType == "Power")
 					{
@@ -41,8 +42,6 @@ public class TowerMenuScreenToggleButton : TortavioBehaviour
 						}
 					}
 					
-					// isDisabled is never reset to false, so once set it stays set for the life of
-					// this button, even if another tower is selected later.
 					if (!isDisabled)
 					{
 						if (tower.GetComponent<BaseTower>().combatMode)

@@ -38,9 +38,10 @@ public class TowerMenuUpgradePrice : TortavioBehaviour
 				if (tower != null)
 				{
 					int cost = GameSettings.TowerCost(tower.GetComponent<BaseTower>().towerType);
-					// With a cost of 100, level 2 shows 125, level 3 shows 150 and level 4 shows
-					// 175. The casts truncate.
-					switch (tower.GetComponent<HasLevel>().Level())
+					// Shows the price of the level reached, as the upgrade charges: with a cost of
+					// 100, level 1 shows 125, level 2 shows 150 and level 3 shows 175. The casts
+					// truncate.
+					switch (tower.GetComponent<HasLevel>().Level() + 1)
 					{
 					case 1: break;
 					case 2: cost = (int)(cost*1.25); break;

@@ -37,7 +37,7 @@ public class RoundEndTests {
 		Host.Run(2);
 		Assert.True(sprite.color.a < alpha);
 		Assert.True(jump.color.a > 0);
-		Assert.False(StageUnlockSystem.IsStageUnlocked("Stage12"));
+		Assert.False(StageUnlockSystem.IsStageUnlocked("Stage1-2"));
 		Assert.True(s.MainScreen);
 		Assert.Equal(0, Count("GameOver"));
 		Host.Run(5.5f);
@@ -45,7 +45,7 @@ public class RoundEndTests {
 		Assert.True(jump.width < 200);
 		Assert.Equal(1, Count("GameOver"));
 		Assert.False(s.MainScreen);
-		Assert.True(StageUnlockSystem.IsStageUnlocked("Stage12"));
+		Assert.True(StageUnlockSystem.IsStageUnlocked("Stage1-2"));
 	}
 
 	[Fact]
@@ -59,10 +59,10 @@ public class RoundEndTests {
 		Assert.Equal(8, Count("Blast"));
 		Assert.Equal(0, Count("GameOver"));
 		Host.Run(1.5f);
-		Assert.Equal(GameStatus.Failed, s.Status.gameStatus);
+		Assert.Equal(GameStatus.MissionFailed, s.Status.gameStatus);
 		Host.Run(1);
 		Assert.Equal(1, Count("GameOver"));
 		Assert.False(s.MainScreen);
-		Assert.False(StageUnlockSystem.IsStageUnlocked("Stage12"));
+		Assert.False(StageUnlockSystem.IsStageUnlocked("Stage1-2"));
 	}
 }

@@ -8,40 +8,28 @@ using static ProfileAndMenuTests;
 public class SettingsTests {
 	public SettingsTests() { Host.Reset(); }
 
-	static readonly string[] Names = { "SoundToggleButton", "InterfaceToggleButton", "EffectsToggleButton", "HelpButton",
-		"ReplayButton", "QuitToMenuButton", "QuitGameButton", "CloseButton" };
 	StageScene.Stage stage;
 
-	// Starts a stage and opens its settings menu as the HUD's settings button would; returns the menu's buttons by name.
+	// Starts a stage and opens its settings menu with the HUD's settings button; returns the menu's buttons by name.
 	Dictionary<string, GameObject> Open() {
-		stage = StageScene.Build(new StageScene.Options { configure = s => s.MainScreen.AddComponent<MainScreenSetPosition>().positionTwoY = 300 });
-		var menu = Host.Prefab(() => {
-			var root = new GameObject("Settings") { tag = "SettingsMenu" };
-			root.AddComponent<SettingsMenuScreen>().optionsPrefab = Blank("Options", "Options");
-			for (int i = 0; i < Names.Length; i++) {
-				var b = Button<SettingsMenuScreenAction>(Names[i], StageScene.GuiX + 40 * i - 160, 200);
-				b.transform.parent = root.transform;
-				var a = b.GetComponent<SettingsMenuScreenAction>();
-				a.isSoundButton = i == 0; a.isToggleButton = i == 1; a.isToggleEffectsbutton = i == 2; a.helpPrefab = Blank("Help", "Help");
-				if (i < 3) b.AddComponent<PackedSprite>();
-			}
-			return root;
-		});
+		stage = StageScene.Build(new StageScene.Options { configure = s => { s.Prefabs["SettingsOptions"].tag = "Options"; s.Prefabs["HelpScreen"].tag = "Help"; } });
 		Host.Step();
-		var open = (GameObject)Object.Instantiate(menu);
+		Click(stage.GuiCamera, stage.SettingsButton);
 		Host.Step();
-		return open.transform.Cast<Transform>().ToDictionary(t => t.name, t => t.gameObject);
+		return GameObject.FindGameObjectWithTag("SettingsMenu").transform.Cast<Transform>().ToDictionary(t => t.name, t => t.gameObject);
 	}
 
 	[Fact]
 	public void SettingsMenuPausesTheStageTogglesOptionsAndLeaves() {
 		var b = Open();
 		void Press(string n) => Click(stage.GuiCamera, b[n]);
-		int Frame(int i) => b[Names[i]].GetComponent<PackedSprite>().curFrame;
+		int Frame(int i) => b[StageScene.SettingsButtons[i]].GetComponent<PackedSprite>().curFrame;
 		// A reused vulcan shot shows a weapon flare only while effects are on.
 		bool Flares() { stage.Queue.Pop("VulcanProjectile"); Host.Step(); return stage.Queue.Pop("VulcanProjectile").GetComponent<Projectile>().flare != null; }
 		Assert.Equal(0, Time.timeScale);
 		Assert.NotNull(GameObject.FindGameObjectWithTag("Options"));
+		Click(stage.GuiCamera, stage.SettingsButton);   // already open: no second menu
+		Assert.Single(GameObject.FindGameObjectsWithTag("SettingsMenu"));
 		Assert.Equal((0, 0, 0), (Frame(0), Frame(1), Frame(2)));
 
 		Press("SoundToggleButton");
@@ -49,7 +37,7 @@ public class SettingsTests {
 		Press("SoundToggleButton");
 		Assert.Equal((true, 0), (AudioListener.volume > 0, Frame(0)));
 		Press("InterfaceToggleButton");
-		Assert.Equal((1, 300f, 1), (PlayerPrefs.GetInt("MainMenuLocation"), stage.MainScreen.transform.position.y, Frame(1)));
+		Assert.Equal((1, 630f, 1), (PlayerPrefs.GetInt("MainMenuLocation"), stage.MainScreen.transform.position.y, Frame(1)));
 		Assert.True(Flares());
 		Press("EffectsToggleButton");
 		Assert.Equal((1, 1), (PlayerPrefs.GetInt("EffectsQuality"), Frame(2)));
@@ -61,7 +49,7 @@ public class SettingsTests {
 		Assert.Null(GameObject.FindGameObjectWithTag("SettingsMenu"));
 		Assert.Equal(1, Time.timeScale);
 
-		foreach (var (button, level) in new[] { ("ReplayButton", "Stage11"), ("QuitToMenuButton", "MainMenu") }) {
+		foreach (var (button, level) in new[] { ("ReplayButton", "Stage1-1"), ("QuitToMenuButton", "MainMenu") }) {
 			Click(stage.GuiCamera, Open()[button]);
 			Assert.Equal(("LoadingScreen", level), (Host.LoadedLevel, PlayerPrefs.GetString("LevelToLoad")));
 		}

@@ -39,6 +39,7 @@ public class StageTests {
 	public void BaseStageSavesEvolutionSpawnsResearchedMothershipResourcesMusicAndTimedDialogs() {
 		var o = new Options { stageEvolution = 3, resources = new[] { new Vector3(150, 100, 20000), new Vector3(-200, 50, 777) } };
 		o.research["Research_MotherShip_HullStrength"] = 2; o.research["Research_MotherShip_Fusion"] = 1; o.research["Research_MotherShip_Shields"] = 1;
+		o.research["Research_MotherShip_Hangar"] = 2;
 		var s = Play(typeof(BaseStage), (st, b) => b.stageDialogs = new[] { new StageDialogs { dialogPrefab = Pf("Dialog", "Dialog"), displayTime = 2, destroyTime = 3 } }, o);
 
 		Assert.Equal(3, PlayerPrefs.GetInt("StageEvolution"));
@@ -59,6 +60,9 @@ public class StageTests {
 		To(2.1f); Assert.Single(Tagged("Dialog"));
 		To(4.9f); Assert.Single(Tagged("Dialog"));   // removed 3 s after it appeared
 		To(5.2f); Assert.Empty(Tagged("Dialog"));
+		Assert.Single(Tagged("Fighter"));   // the hangar launches one every 5 s, up to twice its research level
+		To(10.2f); Assert.Equal(2, Tagged("Fighter").Length);
+		To(40); Assert.Equal(4, Tagged("Fighter").Length);
 	}
 
 	[Fact]
@@ -116,6 +120,24 @@ public class StageTests {
 			Assert.Equal(hp - 40, ship.health);
 			To(11); Assert.Single(Tagged("Flare"));   // the next one, every 5 s
 		}
+	}
+
+	[Fact]
+	public void Stage21TurnsTheMothershipLostToAFlareIntoItsFailedDialogOnce() {
+		var flare = Pf("Flare", "Flare", Spr(50, 50), C<ColorPulse>(), C<SolarFlare>(f => f.explosionType = "Explosion"));
+		var s = Play(typeof(Stage21), (st, b) => { Set(b, "solarFlare", flare, "flarePosition", new Vector3(-300, 0, 0), "failedDialog", Pf("Failed", "Dialog"));
+			st.Prefabs["GameOverScreen"].tag = "GameOver"; }, new Options { motherShipHealth = 30 });
+		var ship = s.MotherShip;
+		while (ship) Host.Step();   // 20 from the flare and 20 passed on by the damage point
+		float t = Time.time;
+		Host.Step();
+		Assert.Equal(GameStatus.Paused, s.Status.gameStatus);
+		To(t + 2.9f); Assert.Empty(Tagged("Dialog"));
+		To(t + 3.1f); Assert.Single(Tagged("Dialog"));
+		To(t + 7.9f); Assert.Single(Tagged("Dialog"));
+		To(t + 8.1f);
+		Assert.Equal((GameStatus.MissionFailed, 0, 1), (s.Status.gameStatus, Tagged("Dialog").Length, Tagged("GameOver").Length));
+		To(t + 28); Assert.Equal((0, 1), (Tagged("Dialog").Length, Tagged("GameOver").Length));
 	}
 
 	[Fact]

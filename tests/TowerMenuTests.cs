@@ -10,9 +10,10 @@ public class TowerMenuTests {
 	GameObject upgrade, toggle, sell, destroy, upgradePrice, sellPrice;
 	public TowerMenuTests() { Host.Reset(); }
 
-	BaseTower Scene(string type, string research = null) {
+	/// <summary>Builds a tower of `type` (and one of `selectedBefore`, selected first) and selects it.</summary>
+	BaseTower Scene(string type, string research = null, string selectedBefore = null) {
 		Host.Reset();
-		var o = new Options { spawnDelay = 1e4f, configure = s => {
+		var o = new Options { spawnDelay = 1e4f, startEnergy = 5000, configure = s => {
 			var menu = s.MenuToggle.upgradeMenu.transform;
 			var digits = Host.Prefab(() => Make("Digits", null, C<TextMesh>(), Rend));
 			GameObject Kid(float dx, float dy, string click, params Action<GameObject>[] parts) {
@@ -31,9 +32,10 @@ public class TowerMenuTests {
 		if (research != null) o.research[research] = 1;
 		stage = Build(o);
 		var tower = stage.Factory.BuildTower(type, new Vector3(80, 0, 0)).GetComponent<BaseTower>();
+		var before = selectedBefore == null ? null : stage.Factory.BuildTower(selectedBefore, new Vector3(-80, 0, 0));
 		Host.Run(2.5f);   // powered
-		Host.ClickWorld(stage.MainCamera, tower.transform.position);
-		Host.Run(1.5f);   // the menu has slid in
+		foreach (var t in new[] { before, tower.gameObject })
+			if (t) { Host.ClickWorld(stage.MainCamera, t.transform.position); Host.Run(1.5f); }   // the menu has slid in
 		return tower;
 	}
 	void Click(GameObject button) => Host.ClickWorld(stage.GuiCamera, button.transform.position);
@@ -46,21 +48,26 @@ public class TowerMenuTests {
 
 	[Fact]
 	public void SelectingATowerSlidesInTheUpgradeMenuToUpgradeToggleAndSell() {
-		var tower = Scene("Vulcan");
+		var tower = Scene("Vulcan", selectedBefore: "Harvest");   // a Harvest tower can't toggle; the Vulcan selected after it can
 		var m = stage.MenuToggle;
 		Assert.Equal((true, tower.gameObject, 0), (tower.GetComponent<SelectObject>().selected, m.tower, m.toggle));
 		Assert.Equal((m.forwardX, m.backX, m.backX), (m.upgradeMenu.transform.position.x, m.combatMenu.transform.position.x, m.utilityMenu.transform.position.x));
 		Assert.Contains(tower.transform.Cast<Transform>(), k => k.GetComponent<HighlightableObject>() && k.renderer.enabled);
-		Assert.Equal(("200", "200", 0), (Text(upgradePrice), Text(sellPrice), Frame(upgrade)));
+		Assert.Equal(("200", 0), (Text(sellPrice), Frame(upgrade)));
 
-		Click(upgrade);
-		float clicked = Time.time;
-		int energy = 0;
-		Assert.True(Until(() => { if (tower.hasLevel.level == 2) return true; energy = stage.StoredEnergy; Assert.False(tower.SystemChecks()); return false; }, 3.2f));
-		Assert.InRange(Time.time - clicked, 2.9f, 3.1f);
-		Assert.Equal(energy - 250, stage.StoredEnergy);   // paid by the level reached: 1.25 x 200
-		Host.Run(0.3f);
-		Assert.Equal(("250", "150", 1), (Text(upgradePrice), Text(sellPrice), Frame(upgrade)));
+		// The price shown is the one the upgrade takes, by the level reached: 1.25, 1.5, 1.75 x 200.
+		foreach (var (price, sold) in new[] { (250, "150"), (300, "100"), (350, "50") }) {
+			Assert.Equal(price.ToString(), Text(upgradePrice));
+			int level = tower.hasLevel.level, energy = 0;
+			Click(upgrade);
+			float clicked = Time.time;
+			Assert.True(Until(() => { if (tower.hasLevel.level > level) return true; energy = stage.StoredEnergy; Assert.False(tower.SystemChecks()); return false; }, 3.2f));
+			Assert.InRange(Time.time - clicked, 2.9f, 3.1f);
+			Assert.Equal(energy - price, stage.StoredEnergy);
+			Host.Run(0.3f);
+			Assert.Equal((sold, level), (Text(sellPrice), Frame(upgrade)));
+		}
+		Assert.False(upgradePrice.GetComponent<NumberSystem>().numbers.renderer.enabled);   // no upgrade past level 4
 
 		Assert.Equal(1, Frame(toggle));
 		Click(toggle);
@@ -70,10 +77,10 @@ public class TowerMenuTests {
 		Assert.Equal(0, Frame(toggle));
 		Assert.True(tower.SystemChecks());
 
-		energy = stage.StoredEnergy;
+		int left = stage.StoredEnergy;
 		Click(sell);
 		Assert.False(tower);
-		Assert.Equal(energy + 150, stage.StoredEnergy);
+		Assert.Equal(left + 50, stage.StoredEnergy);
 		Assert.Equal(2, m.toggle);
 	}
 

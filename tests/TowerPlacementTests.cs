@@ -43,6 +43,10 @@ public class TowerPlacementTests {
 		Assert.Null(GameObject.FindGameObjectWithTag("Shadow"));
 		Assert.True(s.MainCamera.GetComponent<PanCamera>().canPan);
 
+		shadow = Hover(0, 0);   // on the mothership
+		Assert.Equal(shadow.GetComponent<ShadowTower>().cannotPlaceColor, shadow.color);
+		Release();
+		Assert.Empty(s.Towers());
 		shadow = Hover(100, 0);   // next to the mothership
 		Assert.Equal(shadow.GetComponent<ShadowTower>().canPlaceColor, shadow.color);
 		Release();
@@ -53,10 +57,10 @@ public class TowerPlacementTests {
 		Assert.Equal(ship.gameObject, tower.connectedPowerNode);
 		Assert.Equal(1, ship.GetComponent<PowerGridNode>().connectedNodes);
 
-		shadow = Hover(60, 0);   // on top of the new tower
+		shadow = Hover(100, 0);   // on top of the new tower
 		Assert.Equal(shadow.GetComponent<ShadowTower>().cannotPlaceColor, shadow.color);
 		Release();
-		shadow = Hover(0, 100);   // a free spot in range, but 150 energy is less than 200
+		shadow = Hover(60, 0);   // a free spot next to it in range, but 150 energy is less than 200
 		Assert.Equal(shadow.GetComponent<ShadowTower>().canPlaceColor, shadow.color);
 		Release();
 		Assert.Null(GameObject.FindGameObjectWithTag("Shadow"));
