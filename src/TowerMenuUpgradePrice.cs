@@ -43,7 +43,6 @@ public class TowerMenuUpgradePrice : TortavioBehaviour
 					// truncate.
 					switch (tower.GetComponent<HasLevel>().Level() + 1)
 					{
-					case 1: break;
 					case 2: cost = (int)(cost*1.25); break;
 					case 3: cost = (int)(cost*1.50); break;
 					case 4: cost = (int)(cost*1.75); break;

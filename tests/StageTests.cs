@@ -128,7 +128,7 @@ public class StageTests {
 		var s = Play(typeof(Stage21), (st, b) => { Set(b, "solarFlare", flare, "flarePosition", new Vector3(-300, 0, 0), "failedDialog", Pf("Failed", "Dialog"));
 			st.Prefabs["GameOverScreen"].tag = "GameOver"; }, new Options { motherShipHealth = 30 });
 		var ship = s.MotherShip;
-		while (ship) Host.Step();   // 20 from the flare and 20 passed on by the damage point
+		while (ship && Time.time < 10) Host.Step();   // 20 from the flare and 20 passed on by the damage point
 		float t = Time.time;
 		Host.Step();
 		Assert.Equal(GameStatus.Paused, s.Status.gameStatus);
