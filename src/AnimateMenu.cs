@@ -49,8 +49,9 @@ public class AnimateMenu : MonoBehaviour {
     if (menuAnimating) {
       switch (animationDirection) {
         
-        // Move Left
+        // Move Left, or Down
         case (int)animationEnum.Left:
+        case (int)animationEnum.Down:
           // Example: AnimateLeft(0, 95) with step 10 goes 95, 85, ..., 5, -5 and then stops,
           // passing the anchor by 5.
           if (animateDistance > animateAnchor) {
@@ -60,8 +61,9 @@ public class AnimateMenu : MonoBehaviour {
           }
           break;
 
-        // Move Right
+        // Move Right, or Up
         case (int)animationEnum.Right:
+        case (int)animationEnum.Up:
           // Stops on the first frame at or past the anchor, so the final value can pass it by less
           // than one step.
           if (animateDistance < animateAnchor) {

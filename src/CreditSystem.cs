@@ -35,7 +35,7 @@ public class CreditSystem {
 			return newCredits;
 		} else {                                 
 			PlayerPrefs.SetInt("Credits", 0);
-			return credits; // assumes all of the credits were deducted
+			return 0; // the remaining balance, as in the branch above
 		}
 	}
 }

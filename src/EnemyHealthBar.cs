@@ -23,7 +23,8 @@ public class EnemyHealthBar : TortavioBehaviour {
 		if(isActive) {
 			float healthRatio = parentHealthAndDamage.HealthRatio();
 			
-			// Frame 9 is full health; each lower tenth goes down one frame, so 0.85 shows frame 7.
+			// Frame 9 is full health; each lower tenth goes down one frame, so 0.85 shows frame 7,
+			// and 0.2 or below shows frame 0.
 			if (healthRatio == 1.0f) {
 				packedSprite.PlayAnim(0, 9);
 				packedSprite.PauseAnim();
@@ -51,7 +52,7 @@ public class EnemyHealthBar : TortavioBehaviour {
 			} else if (healthRatio > 0.2) {
 				packedSprite.PlayAnim(0, 1);
 				packedSprite.PauseAnim();
-			} else if (healthRatio > 0.1) {
+			} else {
 				packedSprite.PlayAnim(0, 0);
 				packedSprite.PauseAnim();
 			}

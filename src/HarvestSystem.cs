@@ -59,9 +59,8 @@ public class HarvestSystem : BaseSystem
 			float distance = (Vector3.Distance(transform.position, this.target.transform.position));
 			if(distance < this.ModifiedDistance())
 			{
-				// Restarts the fire-ratio counter when a harvest is attempted before it has
-				// filled.
-				if(this.harvestTimer < this.ModifiedRate()) {this.harvestTimer = 0;}
+				// Restarts the fire-ratio counter at each harvest attempt, filled or not.
+				this.harvestTimer = 0;
 				// Harvesting is skipped when one more load would overflow the store; forwarding
 				// still happens.
 				if(this.storedEnergy + this.ModifiedPower() <= this.StoreCapacityModifier())

@@ -49,12 +49,12 @@ public class HealthAndDamage : TortavioBehaviour
 
     public virtual void ApplyDamageOverTime(WeaponDamageParams weaponParams)
     {
-        StartCoroutine("ApplyDoT", weaponParams);
+        StartCoroutine("ApplyDoT", new WeaponDamageParams { damage = weaponParams.damage, ticks = weaponParams.ticks, seconds = weaponParams.seconds });
     }
 
     /// <summary>
-    /// Each tick waits weaponParams.seconds, applies damage, and lowers ticks on the shared params
-    /// object, e.g. 3 ticks every 1 s give 3 hits over 3 s.
+    /// Each tick waits weaponParams.seconds, applies damage, and lowers ticks on this hit's own
+    /// copy of the params, e.g. 3 ticks every 1 s give 3 hits over 3 s.
     /// </summary>
     private IEnumerator ApplyDoT(WeaponDamageParams weaponParams)
     {
@@ -63,6 +63,7 @@ public class HealthAndDamage : TortavioBehaviour
         if (!coreTortavioObject.isActive)
         {
             StopCoroutine("ApplyDoT");
+            yield break;
         }
 
         ApplyDamage(weaponParams.damage);

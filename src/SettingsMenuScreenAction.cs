@@ -102,7 +102,7 @@ public class SettingsMenuScreenAction : TortavioBehaviour
 
 	void SoundToggleButton(){
 		if(AudioListener.volume == 0){ // Play
-			AudioListener.volume = 100;
+			AudioListener.volume = 1;
 		}
 		else{ // Stop
 			AudioListener.volume = 0;

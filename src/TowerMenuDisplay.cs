@@ -43,9 +43,12 @@ public class TowerMenuDisplay : TortavioBehaviour
 				temp.transform.parent = transform;
 			}
 		}
-		// placeLocation is not reset here, so with both flags set, this row continues from where
-		// the utility row ended.
+		// placeLocation is not reset here, so with both flags set, this row continues one step
+		// right of where the utility row ended.
 		if(isCombatSet){
+			if(isUtilitySet){
+				placeLocation.x += buttonOffset;
+			}
 			if(ResearchSystem.HasResearched("Research_Tower_Vulcan")){
 				GameObject temp = Instantiate(vulcanTowerButton, placeLocation, Quaternion.identity) as GameObject;
 				temp.transform.parent = transform;

@@ -36,6 +36,6 @@ public class TowerMenuScreenAction : TortavioBehaviour
 	public void Close(){
 		audioSource.clip = closeMenu;
 		audioSource.Play();
-		Destroy(gameObject);
+		Destroy(gameObject, closeMenu.length);
 	}
 }

@@ -88,9 +88,9 @@ public class WeaponSystem : BaseSystem
 			{
 				if(ResearchSystem.GetResearch("Research_Tower_Missile") > 0)
 				{
-					// Missile and laser research multiply the interval by the research level, so
-					// levels above 1 lengthen it.
-					return modRate * ResearchSystem.GetResearch("Research_Tower_Missile");
+					// Missile and laser research divide the interval by the research level, so
+					// levels above 1 shorten it.
+					return modRate / ResearchSystem.GetResearch("Research_Tower_Missile");
 				}
 				return modRate;	
 			}
@@ -98,7 +98,7 @@ public class WeaponSystem : BaseSystem
 			{
 				if(ResearchSystem.GetResearch("Research_Tower_Laser") > 0)
 				{
-					return modRate * ResearchSystem.GetResearch("Research_Tower_Laser");
+					return modRate / ResearchSystem.GetResearch("Research_Tower_Laser");
 				}
 				return modRate;	
 			}

@@ -15,7 +15,7 @@ namespace UnityEngine {
 			foreach (var g in World.objects) World.Kill(g, false);
 			foreach (var g in World.assets) World.Kill(g, false);
 			World.objects.Clear(); World.assets.Clear(); World.behaviours.Clear(); World.pendingAwake.Clear();
-			World.cos.Clear(); World.toDestroy.Clear(); World.contacts.Clear();
+			World.cos.Clear(); World.toDestroy.Clear(); World.delayed.Clear(); World.contacts.Clear();
 			World.mode = 0; World.time = World.real = 0; World.pendingLevel = null; World.quitPending = false;
 			PlayerPrefs.DeleteAll(); Input.Reset();
 			Time.timeScale = 1; Time.deltaTime = 0; Time.frameCount = 0;
@@ -55,6 +55,7 @@ namespace UnityEngine {
 			foreach (var b in bs) if (World.Live(b) && b.enabled && b.started) World.Safe(() => World.Call(b, "LateUpdate"));
 			foreach (var b in bs) if (World.Live(b) && b.enabled && b.started) World.Safe(() => World.Call(b, "OnGUI"));
 			World.Triggers();
+			World.delayed.RemoveAll(d => { if (World.time + 1e-5 < d.at) return false; World.toDestroy.Add(d.obj); return true; });
 			World.Flush();
 			if (World.pendingLevel != null) {
 				string level = World.pendingLevel;
@@ -99,6 +100,7 @@ namespace UnityEngine {
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>(), pendingAwake = new List<MonoBehaviour>();
 		internal static List<Coroutine> cos = new List<Coroutine>();
 		internal static List<Object> toDestroy = new List<Object>();
+		internal static List<(Object obj, double at)> delayed = new List<(Object, double)>();
 		internal static HashSet<long> contacts = new HashSet<long>();
 		internal static double time, real;
 		internal static string pendingLevel;

@@ -34,6 +34,7 @@ namespace UnityEngine {
 			c.id = ++nextId; c.dead = false; c.name = o.name + "(Clone)"; return c;
 		}
 		public static void Destroy(Object obj) { if (obj) World.toDestroy.Add(obj); }
+		public static void Destroy(Object obj, float t) { if (obj) World.delayed.Add((obj, World.time + t)); }
 		public static void DontDestroyOnLoad(Object obj) {
 			var g = obj as GameObject ?? (obj as Component)?.gameObject;
 			if (g) g.keep = true;

@@ -171,5 +171,11 @@ public class ProfileAndMenuTests {
 		Assert.Equal(85, anim.animateDistance);
 		Host.Run(1);
 		Assert.Equal((-5, false), (anim.animateDistance, anim.menuAnimating));
+		anim.AnimateUp(40, 25);
+		Host.Run(1);
+		Assert.Equal((45, false), (anim.animateDistance, anim.menuAnimating));
+		anim.AnimateDown(30, 45);
+		Host.Run(1);
+		Assert.Equal((25, false), (anim.animateDistance, anim.menuAnimating));
 	}
 }

@@ -35,7 +35,7 @@ public class SettingsTests {
 		Press("SoundToggleButton");
 		Assert.Equal((0f, 1), (AudioListener.volume, Frame(0)));
 		Press("SoundToggleButton");
-		Assert.Equal((true, 0), (AudioListener.volume > 0, Frame(0)));
+		Assert.Equal((1f, 0), (AudioListener.volume, Frame(0)));
 		Press("InterfaceToggleButton");
 		Assert.Equal((1, 630f, 1), (PlayerPrefs.GetInt("MainMenuLocation"), stage.MainScreen.transform.position.y, Frame(1)));
 		Assert.True(Flares());

@@ -46,6 +46,15 @@ public class TowerCombatTests {
 			Assert.True(Until(() => Hp(near).health < 5000, 8), type);
 			Assert.Equal((near, 5000 - hit, 5000), (tower.GetComponent<WeaponSystem>().target, Hp(near).health, Hp(far).health));
 		}
+		// missile research 2 halves the rocket's 2.9 s between shots
+		Build();
+		PlayerPrefs.SetInt("Research_Tower_Missile", 2);
+		Tower("Rocket", 80, 0);
+		var e = Enemy(80, 120);
+		Assert.True(Until(() => Hp(e).health < 5000, 8));
+		(float first, int hp) = (Time.time, Hp(e).health);
+		Assert.True(Until(() => Hp(e).health < hp, 8));
+		Assert.InRange(Time.time - first, 1.35f, 1.55f);
 	}
 
 	[Fact]
@@ -64,6 +73,11 @@ public class TowerCombatTests {
 		Assert.Equal(4910, Hp(b).health);
 		Host.Run(1); Assert.Equal(4820, Hp(b).health);
 		Host.Run(1); Assert.Equal(4730, Hp(b).health);
+		// the next shot (the same pooled one) ticks again; a tick due after the ship went back to its queue does nothing
+		Assert.True(Until(() => Hp(b).health < 4730, 5));
+		Host.Run(1); Assert.Equal(4550, Hp(b).health);
+		b.GetComponent<EnemyShip>().DestroyToQueue(false);
+		Host.Run(2); Assert.Equal(4550, Hp(b).health);
 	}
 
 	[Fact]

@@ -85,6 +85,23 @@ public class TowerMenuTests {
 	}
 
 	[Fact]
+	public void AClosedTowerMenuStaysUntilItsCloseSoundHasPlayed() {
+		TowerMenuScreenAction menu = null;
+		Host.Scene(() => {
+			var g = new GameObject("TowerMenu") { tag = "TowerUpdateMenu" };
+			g.AddComponent<AudioSource>();
+			menu = g.AddComponent<TowerMenuScreenAction>();
+			(menu.openMenu, menu.closeMenu) = (Clip("Open"), Clip("Close", 0.5f));
+		});
+		Host.Step();
+		menu.Close();
+		Host.Step();
+		Assert.True(menu && menu.GetComponent<AudioSource>().isPlaying);
+		Host.Run(0.5f);
+		Assert.False(menu);
+	}
+
+	[Fact]
 	public void ToggleNeedsASupportTypeAndItsResearchAndDestroyHurtsEnemiesInItsRadius() {
 		BaseTower tower = null;
 		foreach (var (type, research, allowed) in new[] { ("Repair", null, false), ("Laser", null, false), ("Laser", "Research_Tower_Shield", true) }) {
