@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 using UnityEngine;
 
-// Job 18: panning, zooming, parallax layers and the mobile camera.
+// Panning, zooming, parallax layers and the mobile camera.
 public class CameraTests {
 	public CameraTests() { Host.Reset(); }
 

@@ -2,7 +2,7 @@ using Xunit;
 using UnityEngine;
 using static ProfileAndMenuTests;
 
-// Job 8: the research screen; the ResearchSystem prerequisite table and the CreditSystem floor.
+// The research screen; the ResearchSystem prerequisite table and the CreditSystem floor.
 public class ResearchTests {
 	public ResearchTests() { Host.Reset(); }
 

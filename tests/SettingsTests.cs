@@ -4,7 +4,7 @@ using Xunit;
 using UnityEngine;
 using static ProfileAndMenuTests;
 
-// Job 17: the settings menu in a stage.
+// The settings menu in a stage.
 public class SettingsTests {
 	public SettingsTests() { Host.Reset(); }
 

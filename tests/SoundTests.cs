@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 using UnityEngine;
 
-// Job 20: sound channels, one-shot sounds and the music player.
+// Sound channels, one-shot sounds and the music player.
 public class SoundTests {
 	public SoundTests() { Host.Reset(); }
 

@@ -4,7 +4,7 @@ using Xunit;
 using UnityEngine;
 using static StageScene;
 
-// Job 9: a stage's own setup (BaseStage) and each StageNN event, on StageScene with no enemy waves.
+// A stage's own setup (BaseStage) and each StageNN event, on StageScene with no enemy waves.
 public class StageTests {
 	public StageTests() { Host.Reset(1); }
 

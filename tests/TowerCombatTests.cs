@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 using UnityEngine;
 
-// Job 13: towers fighting, on the stage scene; enemies come from the queue system and hold still (speed 0).
+// Towers fighting, on the stage scene; enemies come from the queue system and hold still (speed 0).
 public class TowerCombatTests {
 	StageScene.Stage stage;
 	public TowerCombatTests() { Host.Reset(); }

@@ -4,7 +4,7 @@ using Xunit;
 using UnityEngine;
 using static StageScene;
 
-// Job 14: the tower menu. The stage scene's upgrade menu gets its buttons and price numbers here, as a scene file holds them.
+// The tower menu. The stage scene's upgrade menu gets its buttons and price numbers here, as a scene file holds them.
 public class TowerMenuTests {
 	Stage stage;
 	GameObject upgrade, toggle, sell, destroy, upgradePrice, sellPrice;

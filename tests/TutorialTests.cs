@@ -4,7 +4,7 @@ using Xunit;
 using UnityEngine;
 using static StageScene;
 
-// Job 19: the tutorial stage (TutorialStage, TutorialButtonActions) on StageScene.
+// The tutorial stage (TutorialStage, TutorialButtonActions) on StageScene.
 public class TutorialTests {
 	public TutorialTests() { Host.Reset(1); }
 
