@@ -13,8 +13,8 @@ public class CompleteDestruction : TortavioBehaviour {
 	bool hasBlownUp = false;
     
 	void Update() {
-		// Status 3 triggers the explosions; hasBlownUp makes sure they are spawned once.
-		if (gameStatus.gameStatus == 3) {
+		// Failing triggers the explosions; hasBlownUp makes sure they are spawned once.
+		if (gameStatus.gameStatus == (int)GameStatus.gameStatusState.Failing) {
 			BlowUp();
 		}
 	}

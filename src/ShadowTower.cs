@@ -74,8 +74,8 @@ public class ShadowTower : TortavioBehaviour {
 	
 	void Update () {
 	
-		// Nothing happens while the game is in status 4 or 6.
-		if(gameStatus.gameStatus == 4 || gameStatus.gameStatus == 6)
+		// Nothing happens while the game is Failed or Jumped.
+		if(gameStatus.gameStatus == (int)GameStatus.gameStatusState.Failed || gameStatus.gameStatus == (int)GameStatus.gameStatusState.Jumped)
 			return;
 	
 		GameObject target = findClosestTarget.Scan();
