@@ -52,9 +52,9 @@ public class BaseStage : TortavioBehaviour {
 		for (int i = 0; i < stageResources.Length; i++) {
 			
 			// Resources are placed at z = 5, for example position (10, -3) becomes (10, -3, 5).
-			Vector3 t = new Vector3(stageResources[i].position.x,stageResources[i].position.y, 5);
+			Vector3 position = new Vector3(stageResources[i].position.x,stageResources[i].position.y, 5);
 			
-			GameObject res = Instantiate(stageResources[i].resourcePrefab, t, Quaternion.identity) as GameObject;
+			GameObject res = Instantiate(stageResources[i].resourcePrefab, position, Quaternion.identity) as GameObject;
 			// The amount set in the inspector overrides the resource prefab's baseEnergyAmount.
 			res.GetComponent<Resource>().baseEnergyAmount = stageResources[i].resourceAmount;
 		}
@@ -64,7 +64,7 @@ public class BaseStage : TortavioBehaviour {
 		
 		GameObject BGMManager = GameObject.FindGameObjectWithTag("BGMPlayer");
 		// The BGM player may be missing from the scene, so the stage then runs without music.
-		if (GameObject.FindGameObjectWithTag("BGMPlayer")) {
+		if (BGMManager) {
 			tortavioBGMManager = BGMManager.GetComponent<TortavioBGMManager>();
 		}
 		

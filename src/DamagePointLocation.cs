@@ -32,9 +32,9 @@ public class DamagePointLocation : TortavioBehaviour
 
         // x and y are offsets from this object, but z is used as an absolute depth, not added to
         // transform z.
-        Vector3 x = new Vector3(transform.position.x + damagePointLocation.x,
+        Vector3 position = new Vector3(transform.position.x + damagePointLocation.x,
             transform.position.y + damagePointLocation.y, damagePointLocation.z);
-        damagePoint.transform.position = x;
+        damagePoint.transform.position = position;
         damagePoint.tag = "MotherShip";
         // Parented to this object's parent rather than to this object, so the point is a sibling
         // and keeps its own world position.

@@ -19,17 +19,17 @@ public class FindClosestRepairTarget : TortavioBehaviour
         }
 
         GameObject[] allTags = GameObject.FindGameObjectsWithTag(targetTag);
-        int lowestHealth = 0;
+        int mostMissingHealth = 0;
 
         foreach (GameObject g in allTags)
         {
             // Every tagged object must carry HealthAndDamage.
-            int health = g.GetComponent<HealthAndDamage>().HealthDifference();
+            int missingHealth = g.GetComponent<HealthAndDamage>().HealthDifference();
 
-            if (health > lowestHealth)
+            if (missingHealth > mostMissingHealth)
             {
                 lowest = g;
-                lowestHealth = health;
+                mostMissingHealth = missingHealth;
             }
         }
 

@@ -14,9 +14,9 @@ public class HangarPointLocation : TortavioBehaviour
 
         if (motherShip.ModuleEnabled("Hangar"))
         {
-            Vector3 x = new Vector3(transform.position.x + hangarLocation.x,
+            Vector3 hangarPosition = new Vector3(transform.position.x + hangarLocation.x,
                 transform.position.y + hangarLocation.y, transform.position.z + hangarLocation.z);
-            var hangar = Instantiate(hangarPrefab, x, Quaternion.identity) as GameObject;
+            var hangar = Instantiate(hangarPrefab, hangarPosition, Quaternion.identity) as GameObject;
             hangar.transform.parent = damageTransform;
         }
     }

@@ -7,7 +7,7 @@ public class MothershipEnergyInNeedle : MonoBehaviour
 	public float energyMax;
 	MotherShip motherShip;
 
-	float lastEnergy = 0;
+	float lastRadius = 0;
 	void Start () 
 	{
 		GameObject thisMotherShip = GameObject.FindGameObjectWithTag("MotherShip");
@@ -23,8 +23,8 @@ public class MothershipEnergyInNeedle : MonoBehaviour
 		float radiusEnergy = motherShip.EnergyInAverage()*360/(energyMax);
 		// The new angle is averaged with the last shown angle to damp jumps. E.g. last 40°, new
 		// 80° shows 60°.
-		radiusEnergy = (lastEnergy+radiusEnergy)*0.5f;
-		lastEnergy = radiusEnergy;
+		radiusEnergy = (lastRadius+radiusEnergy)*0.5f;
+		lastRadius = radiusEnergy;
 		
 		transform.eulerAngles = new Vector3(0, 0, -(radiusEnergy+rotationOffset));
 		

@@ -7,7 +7,7 @@ public class MothershipEnergyOutNeedle : MonoBehaviour
 	public float energyMax;
 	MotherShip motherShip;
 	
-	float lastEnergy = 0;
+	float lastRadius = 0;
 	void Start () 
 	{
 		GameObject thisMotherShip = GameObject.FindGameObjectWithTag("MotherShip");
@@ -22,8 +22,8 @@ public class MothershipEnergyOutNeedle : MonoBehaviour
 		// Output maps to degrees, full turn at energyMax. It is averaged with the previous angle,
 		// so 40° then 80° shows 60°.
 		float radiusEnergy = motherShip.EnergyOutAverage()*360/(energyMax);
-		radiusEnergy = (lastEnergy+radiusEnergy)*0.5f;
-		lastEnergy = radiusEnergy;
+		radiusEnergy = (lastRadius+radiusEnergy)*0.5f;
+		lastRadius = radiusEnergy;
 		
 		transform.eulerAngles = new Vector3(0, 0, -(radiusEnergy+rotationOffset));
 		

@@ -33,18 +33,17 @@ public class ParallaxScroll : TortavioBehaviour
 				float randomY = Random.Range(-layer.range, layer.range);
 				if(layer.isTile)
 				{
-					// cy runs to tileCountX and steps x, cx runs to tileCountY and steps y, each
-					// by the sprite size.
-					for(int cy = 0; cy < layer.tileCountX; cy++)
+					// Each tile steps x and y by the sprite size.
+					for(int tileX = 0; tileX < layer.tileCountX; tileX++)
 					{
-						for(int cx = 0; cx < layer.tileCountY; cx++)
+						for(int tileY = 0; tileY < layer.tileCountY; tileY++)
 						{
 							Vector3 vec = new Vector3(layer.position.x + randomX, layer.position.y + randomY, layer.layerDepth);
 							GameObject parallaxLayer = Instantiate(layer.parallaxLayerPrefab, vec, Quaternion.identity) as GameObject;
 							PackedSprite packedSprite = parallaxLayer.GetComponent<PackedSprite>();
 							
-							vec.x += (packedSprite.width * cy);
-							vec.y += (packedSprite.height * cx);
+							vec.x += (packedSprite.width * tileX);
+							vec.y += (packedSprite.height * tileY);
 							
 							parallaxLayer.transform.position = vec;
 							// Non-parallax layers keep scrollSpeed zero, so their ParallaxLayer

@@ -135,8 +135,8 @@ public class Projectile : BaseWeapon {
 
 	private void ShieldHit() {
 	
-		GameObject shield = queueSystem.Pop (shieldHitPrefab);
-		shield.transform.position = transform.position;
+		GameObject shieldHit = queueSystem.Pop (shieldHitPrefab);
+		shieldHit.transform.position = transform.position;
 		DestroyToQueue (false);
 	}
 

@@ -36,7 +36,7 @@ public class ShieldSystem : BaseSystem
 		if(ResearchSystem.GetResearch("Research_Tower_Shield") > 0)
 		{
 			// Each shield research level cuts the draw by 2.25, truncated, e.g. 10 - 2 * 2.25 = 5.
-			return (int)(this.energyDrawAmount - ((float)ResearchSystem.GetResearch("Research_Tower_Shield") * 2.25f));
+			return (int)(this.energyDrawAmount - (ResearchSystem.GetResearch("Research_Tower_Shield") * 2.25f));
 		}
 		return this.energyDrawAmount;
 	}
@@ -46,9 +46,9 @@ public class ShieldSystem : BaseSystem
 		yield return new WaitForSeconds(this.energyDrawRate);
 		if(this.isActive)
 		{
-			int healReturn = this.motherShip.GiveEnergy(this.EnergyDrawAmount());
+			int energyDrawn = this.motherShip.GiveEnergy(this.EnergyDrawAmount());
 			// Healing happens only when the mothership returned a positive amount.
-			if(healReturn > 0)
+			if(energyDrawn > 0)
 			{
 				this.healthAndDamage.IncreaseHealth(this.healthHealAmount);
 			}

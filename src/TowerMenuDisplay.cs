@@ -29,18 +29,18 @@ public class TowerMenuDisplay : TortavioBehaviour
 			// The first button of a set uses the start position. Each later one steps right before
 			// placing, so if the first tower is unresearched its slot stays empty.
 			if(ResearchSystem.HasResearched("Research_Tower_Harvest")){
-				GameObject temp = Instantiate(harvestTowerButton, placeLocation, Quaternion.identity) as GameObject;
-				temp.transform.parent = transform;
+				GameObject button = Instantiate(harvestTowerButton, placeLocation, Quaternion.identity) as GameObject;
+				button.transform.parent = transform;
 			}
 			if(ResearchSystem.HasResearched("Research_Tower_Power")){
 				placeLocation.x += buttonOffset;
-				GameObject temp = Instantiate(powerTowerButton, placeLocation, Quaternion.identity) as GameObject;
-				temp.transform.parent = transform;
+				GameObject button = Instantiate(powerTowerButton, placeLocation, Quaternion.identity) as GameObject;
+				button.transform.parent = transform;
 			}
 			if(ResearchSystem.HasResearched("Research_Tower_Repair")){
 				placeLocation.x += buttonOffset;
-				GameObject temp = Instantiate(repairTowerButton, placeLocation, Quaternion.identity) as GameObject;
-				temp.transform.parent = transform;
+				GameObject button = Instantiate(repairTowerButton, placeLocation, Quaternion.identity) as GameObject;
+				button.transform.parent = transform;
 			}
 		}
 		// placeLocation is not reset here, so with both flags set, this row continues one step
@@ -50,28 +50,28 @@ public class TowerMenuDisplay : TortavioBehaviour
 				placeLocation.x += buttonOffset;
 			}
 			if(ResearchSystem.HasResearched("Research_Tower_Vulcan")){
-				GameObject temp = Instantiate(vulcanTowerButton, placeLocation, Quaternion.identity) as GameObject;
-				temp.transform.parent = transform;
+				GameObject button = Instantiate(vulcanTowerButton, placeLocation, Quaternion.identity) as GameObject;
+				button.transform.parent = transform;
 			}
 			if(ResearchSystem.HasResearched("Research_Tower_Missile")){
 				placeLocation.x += buttonOffset;
-				GameObject temp = Instantiate(missileTowerButton, placeLocation, Quaternion.identity) as GameObject;
-				temp.transform.parent = transform;
+				GameObject button = Instantiate(missileTowerButton, placeLocation, Quaternion.identity) as GameObject;
+				button.transform.parent = transform;
 			}
 			if(ResearchSystem.HasResearched("Research_Tower_Laser")){
 				placeLocation.x += buttonOffset;
-				GameObject temp = Instantiate(laserTowerButton, placeLocation, Quaternion.identity) as GameObject;
-				temp.transform.parent = transform;
+				GameObject button = Instantiate(laserTowerButton, placeLocation, Quaternion.identity) as GameObject;
+				button.transform.parent = transform;
 			}
 			if(ResearchSystem.HasResearched("Research_Tower_Plasma")){
 				placeLocation.x += buttonOffset;
-				GameObject temp = Instantiate(plasmaTowerButton, placeLocation, Quaternion.identity) as GameObject;
-				temp.transform.parent = transform;
+				GameObject button = Instantiate(plasmaTowerButton, placeLocation, Quaternion.identity) as GameObject;
+				button.transform.parent = transform;
 			}
 			if(ResearchSystem.HasResearched("Research_Tower_Matter")){
 				placeLocation.x += buttonOffset;
-				GameObject temp = Instantiate(matterTowerButton, placeLocation, Quaternion.identity) as GameObject;
-				temp.transform.parent = transform;
+				GameObject button = Instantiate(matterTowerButton, placeLocation, Quaternion.identity) as GameObject;
+				button.transform.parent = transform;
 			}
 		}
 	}

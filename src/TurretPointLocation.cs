@@ -13,9 +13,9 @@ public class TurretPointLocation : TortavioBehaviour
 
         if (motherShip.ModuleEnabled("Turrets"))
         {
-            Vector3 x = new Vector3(transform.position.x + turretLocation.x,
+            Vector3 turretPosition = new Vector3(transform.position.x + turretLocation.x,
                 transform.position.y + turretLocation.y, transform.position.z + turretLocation.z);
-            var turret = Instantiate(turretPrefab, x, Quaternion.identity) as GameObject;
+            var turret = Instantiate(turretPrefab, turretPosition, Quaternion.identity) as GameObject;
             turret.transform.parent = damageTransform;
         }
     }

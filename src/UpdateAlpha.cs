@@ -6,13 +6,13 @@ using System.Collections;
 /// </summary>
 public class UpdateAlpha : MonoBehaviour 
 {
-	float timePassed = 0.0f;
+	float timeRemaining = 0.0f;
 	public float totalTime = 2.0f;
 	public float updateTick = 0.1f;
 	
 	void Start()
 	{
-		this.timePassed = totalTime;
+		this.timeRemaining = totalTime;
 		this.StartCoroutine(FadeAlpha());
 	}
 	
@@ -21,9 +21,9 @@ public class UpdateAlpha : MonoBehaviour
 		yield return new WaitForSeconds(updateTick);
 		
 		// InverseLerp maps remaining time to 0..1, e.g. 1 of 2 seconds gives 0.5.
-		this.renderer.material.SetFloat("_Cutoff", Mathf.InverseLerp(0.0f, this.totalTime, this.timePassed));
-		this.timePassed -= this.updateTick;
-		if(this.timePassed > 0.0f)
+		this.renderer.material.SetFloat("_Cutoff", Mathf.InverseLerp(0.0f, this.totalTime, this.timeRemaining));
+		this.timeRemaining -= this.updateTick;
+		if(this.timeRemaining > 0.0f)
 		{
 			this.StartCoroutine(FadeAlpha());
 		}

@@ -15,10 +15,10 @@ public class Utils {
 	public static int QuickDistanceCompare(Vector3 a, Vector3 b, float dist) {
         float sqDist = SquareDistance(a, b);
         // Example: points 3 apart with dist 5 compare 9 against 25, returning -1.
-        float sqDst = dist * dist;
-        if (sqDist > sqDst) {
+        float sqLimit = dist * dist;
+        if (sqDist > sqLimit) {
             return 1;
-        } else if (sqDist < sqDst) {
+        } else if (sqDist < sqLimit) {
             return -1;
         }
         return 0;
