@@ -39,7 +39,7 @@ public class EmpowerSystem : BaseSystem
 		{
 			if(this.target)
 			{
-				float dist = (Vector3.Distance(transform.position, this.target.transform.position));
+				float dist = Vector3.Distance(transform.position, this.target.transform.position);
 				if(dist < this.ModifiedDistance())
 				{
 					ShootBeam();

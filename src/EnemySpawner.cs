@@ -35,7 +35,7 @@ public class EnemySpawner : TortavioBehaviour
     void Start()
     {
         // Set before anything spawns; with no waves it stays 0 and no coroutine starts.
-        gameStatus.spawnCount = (spawnWaves.Length);
+        gameStatus.spawnCount = spawnWaves.Length;
 
         if (spawnWaves.Length > 0)
         {

@@ -56,7 +56,7 @@ public class HarvestSystem : BaseSystem
 
 		if(this.target && this.canFire)
 		{
-			float distance = (Vector3.Distance(transform.position, this.target.transform.position));
+			float distance = Vector3.Distance(transform.position, this.target.transform.position);
 			if(distance < this.ModifiedDistance())
 			{
 				// Restarts the fire-ratio counter at each harvest attempt, filled or not.

@@ -41,7 +41,7 @@ public class RepairSystem : BaseSystem
 				{
 					this.target = base.GetComponent<FindClosestRepairTarget>().Scan();
 				}
-				float dist = (Vector3.Distance(transform.position, this.target.transform.position));
+				float dist = Vector3.Distance(transform.position, this.target.transform.position);
 				if(dist < this.ModifiedDistance())
 				{
 					ShootBeam();

@@ -49,7 +49,7 @@ public class ResearchTerminal : MonoBehaviour
 	/// </summary>
 	public void ResearchTopicPressed()
 	{
-		int researchPrice = GameSettings.ResearchCost(currentButton.GetComponent<ResearchButtonAction>().researchTopic);
+		int researchPrice = GameSettings.ResearchCost(currentButton.researchTopic);
 		// Credits are checked first and only taken if UnlockResearch succeeds, so a failed unlock
 		// costs nothing.
 		if (CreditSystem.HasCredits(researchPrice) && ResearchSystem.UnlockResearch(currentButton.researchTopic))

@@ -19,7 +19,7 @@ public class RotateOnY : MonoBehaviour {
 	public void StartRotate() {
 	
 		// A call made while a turn is running is dropped, so the direction does not flip mid-turn.
-		if (isRotating == true)
+		if (isRotating)
 			return;
 	
 		// Direction starts at 0, so the first accepted call sets 1 and turns by -90.

@@ -43,7 +43,7 @@ public class ShotgunSystem : BaseSystem
 	/// </summary>
 	void FireProjectiles()
 	{
-		float angleSeg = 360.0f / (float)this.shotgunBursts;
+		float angleSeg = 360.0f / this.shotgunBursts;
 		float angleCheck = 0.0f;
 		
 		for(int i = 0; i < this.shotgunBursts; i++)

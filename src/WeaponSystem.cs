@@ -118,7 +118,7 @@ public class WeaponSystem : BaseSystem
 		// Weapons stay silent while EMPed, without a target or before canFire is set.
 		if(this.isActive && this.canFire && !this.isBeingEMPed && this.target)
 		{
-			float dist = (Vector3.Distance(transform.position, this.target.transform.position));
+			float dist = Vector3.Distance(transform.position, this.target.transform.position);
 			if(dist < this.ModifiedDistance())
 			{
 				switch(this.weaponSystemType)

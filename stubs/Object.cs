@@ -60,10 +60,6 @@ namespace UnityEngine {
 			foreach (var c in comps) if (c is T t && !c.dead) return t;
 			return null;
 		}
-		public Component GetComponent(Type type) {
-			foreach (var c in comps) if (type.IsInstanceOfType(c) && !c.dead) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() where T : Component {
 			var l = new List<T>();
 			foreach (var c in comps) if (c is T t && !c.dead) l.Add(t);
@@ -96,7 +92,6 @@ namespace UnityEngine {
 		public Collider collider => go.collider;
 		public Camera camera => go.camera;
 		public T GetComponent<T>() where T : Component => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T[] GetComponents<T>() where T : Component => go.GetComponents<T>();
 		public void SendMessage(string methodName) => go.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
