@@ -16,9 +16,10 @@ public class ColorPulse : MonoBehaviour {
 		pulse += Time.deltaTime / pulseTime;
 		// 0 to 1 and back to 0 every two pulseTimes.
 		float t = 1 - Mathf.Abs(pulse % 2 - 1);
-		Color color = new Color(color1.r + (color2.r - color1.r) * t, color1.g + (color2.g - color1.g) * t, color1.b + (color2.b - color1.b) * t, color1.a + (color2.a - color1.a) * t);
-		if (GetComponent<PackedSprite>()) {
-			GetComponent<PackedSprite>().SetColor(color);
+		Color color = Color.Lerp(color1, color2, t);
+		PackedSprite packedSprite = GetComponent<PackedSprite>();
+		if (packedSprite) {
+			packedSprite.SetColor(color);
 		} else {
 			renderer.material.color = color;
 		}
