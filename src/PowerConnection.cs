@@ -9,7 +9,7 @@ public class PowerConnection : TortavioBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		lineRenderer = GetComponent<LineRenderer>();
+		lineRenderer = (LineRenderer) GetComponent(typeof(LineRenderer));
 	}
 	
 	// Update is called once per frame

@@ -48,7 +48,6 @@ namespace UnityEngine {
 			return transform.position + transform.rotation * new Vector3((s.x - Screen.width / 2f) * k, (s.y - h) * k, s.z);
 		}
 		public Ray ScreenPointToRay(Vector3 s) => new Ray(ScreenToWorldPoint(new Vector3(s.x, s.y, 0)), transform.forward);
-		internal override void CopyFrom(Component src) { base.CopyFrom(src); orthographicSize = ((Camera)src).orthographicSize; }
 	}
 
 	public class Collider : Component {
@@ -61,7 +60,7 @@ namespace UnityEngine {
 			hit = default;
 			float t = Live ? Hit(ray) : -1;
 			if (t < 0 || t > maxDistance) return false;
-			hit = new RaycastHit { point = ray.GetPoint(t), distance = t, collider = this };
+			hit = new RaycastHit { distance = t, collider = this };
 			return true;
 		}
 		internal override void CopyFrom(Component src) { var c = (Collider)src; enabled = c.enabled; center = c.center; }
@@ -99,7 +98,6 @@ namespace UnityEngine {
 			}
 			return t0 <= t1 && t0 >= 0 ? t0 : -1;
 		}
-		internal override void CopyFrom(Component src) { base.CopyFrom(src); size = ((BoxCollider)src).size; }
 	}
 
 	public class SphereCollider : Collider {
@@ -112,7 +110,6 @@ namespace UnityEngine {
 			float t = -b - (float)Math.Sqrt(disc);
 			return t >= 0 ? t : -1;
 		}
-		internal override void CopyFrom(Component src) { base.CopyFrom(src); radius = ((SphereCollider)src).radius; }
 	}
 
 	public static class Physics {
@@ -137,16 +134,12 @@ namespace UnityEngine {
 	}
 
 	public class LineRenderer : Renderer {
-		public readonly List<Vector3> positions = new List<Vector3>();
-		public void SetVertexCount(int count) {
-			while (positions.Count > count) positions.RemoveAt(positions.Count - 1);
-			while (positions.Count < count) positions.Add(Vector3.zero);
-		}
+		int count;
+		public void SetVertexCount(int count) => this.count = count;
 		public void SetPosition(int index, Vector3 position) {
-			if (index < 0 || index >= positions.Count) Console.Error.WriteLine("LineRenderer.SetPosition index out of bounds!");
-			else positions[index] = position;
+			if (index < 0 || index >= count) Console.Error.WriteLine("LineRenderer.SetPosition index out of bounds!");
 		}
-		internal override void CopyFrom(Component src) { base.CopyFrom(src); positions.AddRange(((LineRenderer)src).positions); }
+		internal override void CopyFrom(Component src) { base.CopyFrom(src); count = ((LineRenderer)src).count; }
 	}
 
 	public class Material : Object {
@@ -161,7 +154,6 @@ namespace UnityEngine {
 	public class TextMesh : Component {
 		public string text = "";
 		public Font font;
-		internal override void CopyFrom(Component src) { var t = (TextMesh)src; text = t.text; font = t.font; }
 	}
 
 	public class AudioSource : Behaviour {
@@ -170,7 +162,6 @@ namespace UnityEngine {
 		double endsAt = -1;
 		public bool isPlaying => clip != null && World.real < endsAt;
 		public void Play() => endsAt = clip == null ? -1 : World.real + clip.length;
-		internal override void CopyFrom(Component src) { base.CopyFrom(src); var a = (AudioSource)src; clip = a.clip; volume = a.volume; pitch = a.pitch; }
 	}
 
 	public class AudioListener : Behaviour { public static float volume = 1; }

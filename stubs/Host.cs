@@ -46,14 +46,13 @@ namespace UnityEngine {
 			Time.frameCount++;
 			var bs = World.behaviours.ToArray();
 			foreach (var b in bs) if (World.Live(b) && b.enabled && !b.started) { b.started = true; World.Safe(() => World.Call(b, "Start")); }
-			foreach (var b in bs) if (World.Live(b) && b.enabled && b.started) World.Safe(() => World.Call(b, "Update"));
+			void Each(string message) { foreach (var b in bs) if (World.Live(b) && b.enabled && b.started) World.Safe(() => World.Call(b, message)); }
+			Each("Update");
 			foreach (var c in World.cos.ToArray()) {
 				if (!c.done && !World.Live(c.owner)) c.done = true;
 				if (!c.done && World.Ready(c)) World.Safe(() => World.Advance(c));
 			}
-			World.cos.RemoveAll(c => c.done);
-			foreach (var b in bs) if (World.Live(b) && b.enabled && b.started) World.Safe(() => World.Call(b, "LateUpdate"));
-			foreach (var b in bs) if (World.Live(b) && b.enabled && b.started) World.Safe(() => World.Call(b, "OnGUI"));
+			Each("LateUpdate"); Each("OnGUI");
 			World.Triggers();
 			World.delayed.RemoveAll(d => { if (World.time + 1e-5 < d.at) return false; World.toDestroy.Add(d.obj); return true; });
 			World.Flush();
@@ -207,17 +206,12 @@ namespace UnityEngine {
 
 		internal static void Kill(Object o, bool notify) {
 			if (o.dead) return;
-			if (o is GameObject g) {
-				var all = new List<GameObject>();
-				Collect(g, all);
-				if (notify) foreach (var x in all) foreach (var c in x.comps.ToArray()) if (c is MonoBehaviour b && !b.dead && b.awoken) Safe(() => Call(b, "OnDestroy"));
-				foreach (var x in all) { x.dead = true; foreach (var c in x.comps) c.dead = true; }
-				g.transform.p?.kids.Remove(g.transform);
-			} else if (o is Component c) {
-				if (c is Transform) return;
-				if (notify && c is MonoBehaviour b && b.awoken) Safe(() => Call(b, "OnDestroy"));
-				c.dead = true; c.go.comps.Remove(c);
-			} else o.dead = true;
+			var g = (GameObject)o;
+			var all = new List<GameObject>();
+			Collect(g, all);
+			if (notify) foreach (var x in all) foreach (var c in x.comps.ToArray()) if (c is MonoBehaviour b && !b.dead && b.awoken) Safe(() => Call(b, "OnDestroy"));
+			foreach (var x in all) { x.dead = true; foreach (var c in x.comps) c.dead = true; }
+			g.transform.p?.kids.Remove(g.transform);
 		}
 
 		static void Collect(GameObject g, List<GameObject> all) {

@@ -3,16 +3,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32 }
+	public enum KeyCode { Escape = 27 }
 
 	public struct Touch {
-		public Touch(Vector2 position, Vector2 deltaPosition, TouchPhase phase, int fingerId = 0) {
-			this.position = position; this.deltaPosition = deltaPosition; this.phase = phase; this.fingerId = fingerId;
+		public Touch(Vector2 position, Vector2 deltaPosition, TouchPhase phase) {
+			this.position = position; this.deltaPosition = deltaPosition; this.phase = phase;
 		}
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int fingerId { get; set; }
 	}
 
 	public static class Input {

@@ -7,7 +7,6 @@ using System.Reflection;
 namespace UnityEngine {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 
 	public class Object {
 		static int nextId;
@@ -28,16 +27,13 @@ namespace UnityEngine {
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, position, rotation);
 		static Object Clone(Object o, Vector3? pos, Quaternion? rot) {
 			if (!o) throw new ArgumentException("The thing you want to instantiate is null.");
-			GameObject g = o as GameObject ?? (o as Component)?.gameObject;
-			if (g != null) { var map = Cloner.Copy(g, pos, rot); return map[o]; }
-			var c = o is Material m ? new Material(m) : (Object)o.MemberwiseClone();
-			c.id = ++nextId; c.dead = false; c.name = o.name + "(Clone)"; return c;
+			GameObject g = o as GameObject ?? ((Component)o).gameObject;
+			return Cloner.Copy(g, pos, rot)[o];
 		}
 		public static void Destroy(Object obj) { if (obj) World.toDestroy.Add(obj); }
 		public static void Destroy(Object obj, float t) { if (obj) World.delayed.Add((obj, World.time + t)); }
 		public static void DontDestroyOnLoad(Object obj) {
-			var g = obj as GameObject ?? (obj as Component)?.gameObject;
-			if (g) g.keep = true;
+			if (obj) ((GameObject)obj).keep = true;
 		}
 	}
 
@@ -60,13 +56,16 @@ namespace UnityEngine {
 			foreach (var c in comps) if (c is T t && !c.dead) return t;
 			return null;
 		}
+		public Component GetComponent(Type type) {
+			foreach (var c in comps) if (type.IsInstanceOfType(c) && !c.dead) return c;
+			return null;
+		}
 		public T[] GetComponents<T>() where T : Component {
 			var l = new List<T>();
 			foreach (var c in comps) if (c is T t && !c.dead) l.Add(t);
 			return l.ToArray();
 		}
 		public T AddComponent<T>() where T : Component {
-			if (typeof(T) == typeof(Transform)) return transform as T;
 			var c = (T)Activator.CreateInstance(typeof(T), true);
 			c.go = this; comps.Add(c); World.Added(c);
 			return c;
@@ -74,7 +73,6 @@ namespace UnityEngine {
 		public void SendMessage(string methodName) => World.Send(this, methodName, false, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => World.Send(this, methodName, true, value, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, SendMessageOptions options) => World.Send(this, methodName, false, null, options);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => World.Send(this, methodName, true, value, options);
 		public static GameObject FindGameObjectWithTag(string tag) {
 			foreach (var g in World.objects) if (!g.dead && g.tag == tag) return g;
 			return null;
@@ -92,11 +90,10 @@ namespace UnityEngine {
 		public Collider collider => go.collider;
 		public Camera camera => go.camera;
 		public T GetComponent<T>() where T : Component => go.GetComponent<T>();
+		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T[] GetComponents<T>() where T : Component => go.GetComponents<T>();
 		public void SendMessage(string methodName) => go.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
 		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
 		// Copies the stand-in's own state when the object is instantiated.
 		internal virtual void CopyFrom(Component src) { }
 	}
@@ -148,7 +145,7 @@ namespace UnityEngine {
 			root.transform.lr = rot ?? src.transform.rotation;
 			foreach (var (s, d) in order) {
 				d.CopyFrom(s);
-				if (d is MonoBehaviour) CopyFields(s, d, typeof(MonoBehaviour), map);
+				CopyFields(s, d, typeof(Component), map);
 			}
 			foreach (var (_, d) in order) World.Added(d);
 			return map;
@@ -174,7 +171,7 @@ namespace UnityEngine {
 			l = new List<FieldInfo>();
 			for (var t = type; t != null && t != stop; t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					if (!f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serializable(f.FieldType)) l.Add(f);
+					if (!f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && f.IsPublic && Serializable(f.FieldType)) l.Add(f);
 			return fieldCache[type] = l;
 		}
 

@@ -4,7 +4,6 @@ using UnityEngine;
 
 [Serializable]
 public class UVAnimation {
-	public string name = "";
 	public int frameCount;
 	public int GetFrameCount() => frameCount;
 }

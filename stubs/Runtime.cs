@@ -23,7 +23,6 @@ namespace UnityEngine {
 		public static void LoadLevel(string name) => World.pendingLevel = name;
 		public static void Quit() => World.quitPending = true;
 		public static bool isLoadingLevel => World.pendingLevel != null;
-		public static string loadedLevelName => Host.LoadedLevel;
 	}
 
 	public static class Screen {
