@@ -33,18 +33,8 @@ static class Program {
 
 		foreach (var (type, x, y) in towers) {
 			if (!stage.Button(type)) { Console.WriteLine($"{type}: no such tower button"); continue; }
-			int before = stage.StoredEnergy, count = stage.Towers(type).Count;
-			// Click the button through the GUI camera: its TortavioGuiObject sends ButtonPressed, which starts a shadow tower.
-			var b = stage.ButtonScreenPoint(type);
-			Host.Click(b.x, b.y);
-			// Move the mouse so the shadow tower sits on x,y, let it find its power node, then press and release.
-			var p = stage.ReleaseScreenPoint(x, y);
-			Host.Mouse(p.x, p.y);
-			Host.Step(); Host.Step(); Host.Step();
-			Host.MouseButton(true); Host.Step();
-			Host.MouseButton(false); Host.Step();
-			Host.Step();
-			bool built = stage.Towers(type).Count > count;
+			int before = stage.StoredEnergy;
+			bool built = stage.Place(type, x, y);
 			int cost = GameSettings.TowerCost(type);
 			Console.WriteLine($"t={Time.time,5:F1}s place {type} at ({x},{y}): " + (built ? $"built, cost {cost}"
 				: before < cost ? $"not built: too little energy for {cost}" : "not built: no power node in range with a free link, or the spot is blocked") +

@@ -28,14 +28,12 @@ public static class StageScene {
 	public sealed class Options {
 		public Type stageClass = typeof(BaseStage);        // BaseStage or a subclass (Stage11..., TutorialStage)
 		public int stageEvolution = 1;                      // BaseStage.stageEvolution: picks tower/enemy art sets (1-4)
-		public string thisLevel = "Stage1-1", nextLevel = "Stage1-2";
 		public int requiredJumpEnergy = 6000;               // WinConditions
 		public int startEnergy = 1000;                      // the mothership's stored energy at start
 		public int motherShipHealth = 2000;
 		public Vector3[] resources = { new Vector3(150, 100, 20000) };   // x, y, energy amount
 		public SpawnWaves[] waves = { Wave(3, 450, 250, 20), Wave(4, -450, -250) };
 		public float spawnDelay = 10;                       // EnemySpawner: seconds before the first wave
-		public bool defaultResearch = true;                 // ResearchSystem.SetDefaults() before building
 		public Dictionary<string, int> research = new Dictionary<string, int>();   // then these PlayerPrefs
 		/// <summary>Called inside the scene build, before any Awake: set inspector values (StageNN fields, prefabs...).</summary>
 		public Action<Stage> configure;
@@ -43,8 +41,8 @@ public static class StageScene {
 
 	public sealed class Stage {
 		public Camera MainCamera, GuiCamera;
-		public GameObject StageObject, MainScreen, BGMPlayer, SettingsButton;
-		public BaseStage BaseStage; public WinConditions Win; public EnemySpawner Spawner;
+		public GameObject MainScreen, BGMPlayer, SettingsButton;
+		public BaseStage BaseStage; public WinConditions Win;
 		public GameStatus Status; public ScoreTracking Score; public TowerFactory Factory; public TortavioQueueSystem Queue;
 		public TowerTracker Tracker; public TowerMenuToggle MenuToggle;
 		/// <summary>Every prefab by name: queue types, "{Type}Core", "{Type}Top{evo}", "Platform{evo}", "{Type}Button", "ShadowTower", "MotherShip", "Resource"...</summary>
@@ -57,9 +55,18 @@ public static class StageScene {
 				if (b.GetComponent<TowerButtonAction>().towerType == type) return b;
 			return null;
 		}
-		public Vector3 ButtonScreenPoint(string type) => Host.WorldToScreen(GuiCamera, Button(type).transform.position);
 		/// <summary>Mouse point that releases a shadow tower at world x,y: ShadowTower puts itself at the mouse's world point plus (-20, 20).</summary>
 		public Vector3 ReleaseScreenPoint(float x, float y) => Host.WorldToScreen(MainCamera, new Vector3(x + 20, y - 20, 0));
+		/// <summary>A player places a tower: click its button (its TortavioGuiObject sends ButtonPressed, which starts a shadow tower),
+		/// move the shadow tower to x,y, let it find its power node, then press and release. True if a tower was built.</summary>
+		public bool Place(string type, float x, float y) {
+			int n = Towers(type).Count;
+			Host.ClickWorld(GuiCamera, Button(type).transform.position);
+			var p = ReleaseScreenPoint(x, y);
+			Host.Mouse(p.x, p.y); Host.Step(); Host.Step(); Host.Step();
+			Host.Click(p.x, p.y); Host.Step();
+			return Towers(type).Count > n;
+		}
 		public List<BaseTower> Towers(string type = null) {
 			var l = new List<BaseTower>();
 			foreach (var g in GameObject.FindGameObjectsWithTag("Tower")) { var t = g.GetComponent<BaseTower>(); if (t && (type == null || t.towerType == type)) l.Add(t); }
@@ -99,7 +106,7 @@ public static class StageScene {
 
 	public static Stage Build(Options o = null) {
 		o = o ?? new Options();
-		if (o.defaultResearch) ResearchSystem.SetDefaults();
+		ResearchSystem.SetDefaults();
 		foreach (var r in o.research) PlayerPrefs.SetInt(r.Key, r.Value);
 		var s = new Stage();
 		var P = s.Prefabs;
@@ -212,7 +219,7 @@ public static class StageScene {
 		foreach (var t in TowerTypes)
 			Pf(t + "Button", "TowerButton", Spr(36, 36), Box(36, 36), Layer(8), C<TowerButtonAction>(b => { b.towerType = t; b.shadowTowerPrefab = P["ShadowTower"]; }),
 				C<TortavioGuiObject>(g => g.onClickMethodName = "ButtonPressed"), C<RotateOnY>(r => r.rotationDelay = 0.1f));
-		Pf("EnemiesEliminatedDialog", null); Pf("GameOverScreen", null); Pf("AudioChannel", null, C<AudioSource>());
+		Pf("EnemiesEliminatedDialog", null); Pf("GameOverScreen", "GameOver"); Pf("AudioChannel", null, C<AudioSource>());
 
 		// The settings menu the HUD's settings button opens: options, its eight buttons, and the help its help button shows.
 		Action<GameObject> Btn(string click) => g => { Spr(40, 40)(g); Box(40, 40)(g); C<TortavioGuiObject>(t => t.onClickMethodName = click)(g); };
@@ -259,8 +266,7 @@ public static class StageScene {
 			var combatMenu = Menu("CombatMenu", fx, -290, false, true);
 			var upgradeMenu = Make("UpgradeMenu", null, At(fx - 300, -340));
 			upgradeMenu.transform.parent = screen.transform;
-			screen.AddComponent<TowerMenuToggle>();
-			var toggle = screen.GetComponent<TowerMenuToggle>();
+			var toggle = screen.AddComponent<TowerMenuToggle>();
 			toggle.combatMenu = combatMenu; toggle.utilityMenu = utilityMenu; toggle.upgradeMenu = upgradeMenu; toggle.forwardX = fx; toggle.backX = fx - 300;
 
 			var stage = Make("Stage", "Stage");
@@ -268,7 +274,7 @@ public static class StageScene {
 			bs.motherShipPrefab = P["MotherShip"].GetComponent<MotherShip>();
 			foreach (var f in o.stageClass.GetFields())   // StageNN lists start empty; configure fills what a test needs
 				if (f.FieldType.IsArray && f.GetValue(bs) == null) f.SetValue(bs, Array.CreateInstance(f.FieldType.GetElementType(), 0));
-			bs.stageEvolution = o.stageEvolution; bs.thisLevel = o.thisLevel; bs.nextLevel = o.nextLevel;
+			bs.stageEvolution = o.stageEvolution; bs.thisLevel = "Stage1-1"; bs.nextLevel = "Stage1-2";
 			var res = new List<StageResources>();
 			foreach (var r in o.resources) res.Add(new StageResources { resourcePrefab = P["Resource"], position = new Vector2(r.x, r.y), resourceAmount = (int)r.z });
 			bs.stageResources = res.ToArray();
@@ -276,8 +282,8 @@ public static class StageScene {
 			var spawner = stage.AddComponent<EnemySpawner>();
 			spawner.spawnWaves = o.waves; spawner.spawnDelay = o.spawnDelay;
 
-			s.MainCamera = cam.GetComponent<Camera>(); s.GuiCamera = gui.GetComponent<Camera>(); s.StageObject = stage; s.MainScreen = screen;
-			s.BaseStage = bs; s.Win = stage.GetComponent<WinConditions>(); s.Spawner = spawner; s.Status = cam.GetComponent<GameStatus>();
+			s.MainCamera = cam.GetComponent<Camera>(); s.GuiCamera = gui.GetComponent<Camera>(); s.MainScreen = screen;
+			s.BaseStage = bs; s.Win = stage.GetComponent<WinConditions>(); s.Status = cam.GetComponent<GameStatus>();
 			s.Score = cam.GetComponent<ScoreTracking>(); s.Factory = cam.GetComponent<TowerFactory>(); s.Queue = cam.GetComponent<TortavioQueueSystem>();
 			s.Tracker = gui.GetComponent<TowerTracker>(); s.MenuToggle = toggle;
 			o.configure?.Invoke(s);

@@ -20,7 +20,7 @@ public class EnergyTests {
 		var ship = s.MotherShip;
 		ship.GetComponent<HealthAndDamage>().ApplyDamage(500);
 		Host.Run(0.5f);
-		var digits = Host.Prefab(() => Make("Digits", null, C<TextMesh>(), Rend));
+		var digits = TowerMenuTests.Digits();
 		GameObject[] numbers = null, needles = null;
 		Host.Scene(() => {
 			numbers = new[] { C<EnergyNumberUpdate>(), C<EnergyInAverageUpdate>(), C<EnergyOutAverageUpdate>(), C<MothershipHealth>(), C<GameTimeNumberUpdate>() }
@@ -32,7 +32,7 @@ public class EnergyTests {
 		// At 2.5 s: 100 produced, 5 paid for the harvest tower; the vulcan's 5000 can't be paid, so it is unpowered and holds fire.
 		Assert.Equal((1095, 50, 2), (ship.StoredEnergy(), ship.EnergyInAverage(), ship.EnergyOutAverage()));
 		Assert.Equal((true, false, false), (harvest.IsPowered(), vulcan.IsPowered(), vulcan.GetComponent<WeaponSystem>().canFire));
-		Assert.Equal(new[] { "1095", "50", "2", "1500", "3" }, numbers.Select(n => n.GetComponent<NumberSystem>().numbers.GetComponent<TextMesh>().text));
+		Assert.Equal(new[] { "1095", "50", "2", "1500", "3" }, numbers.Select(TowerMenuTests.Text));
 		// Stored 1095 of 125% of the 5000 jump energy; in/out needles average with their last angle; health 75%; the target mark at 288.
 		var angles = new[] { 360 - 1095 * 360 / (s.Win.requiredJumpEnergy * 1.25f), 360 - 25, 360 - 1, 270, 72 };
 		for (int i = 0; i < 5; i++) Assert.Equal(angles[i], needles[i].transform.eulerAngles.z, 2);

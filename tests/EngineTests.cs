@@ -1,15 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static ProfileAndMenuTests;
 
 public class EngineTests {
 	public EngineTests() { Host.Reset(); }
-
-	static GameObject Cam(string tag) {
-		var c = new GameObject("Camera") { tag = tag };
-		c.AddComponent<Camera>();
-		c.transform.position = new Vector3(0, 0, -10);
-		return c;
-	}
 
 	[Fact]
 	public void UpdateAlphaChainWaitsOnScaledTime() {
@@ -50,7 +44,7 @@ public class EngineTests {
 			b.stageResources = new[] { new StageResources { resourcePrefab = res, position = new Vector2(10, -3), resourceAmount = 500 } };
 			return g;
 		});
-		Host.Scene(() => Cam("MainCamera").AddComponent<ScoreTracking>());
+		Host.Scene(() => Cam("MainCamera").gameObject.AddComponent<ScoreTracking>());
 		var copy = (GameObject)Object.Instantiate(stage);
 		Assert.Equal("Stage(Clone)", copy.name);
 		Assert.Equal(2, PlayerPrefs.GetInt("StageEvolution"));
@@ -71,7 +65,7 @@ public class EngineTests {
 	public void GuiObjectClickGoesThroughCameraRaycast() {
 		Camera cam = null; TortavioGuiObject button = null;
 		Host.Scene(() => {
-			cam = Cam("GuiCamera").GetComponent<Camera>();
+			cam = Cam();
 			var g = new GameObject("Button");
 			g.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
 			button = g.AddComponent<TortavioGuiObject>();
@@ -87,7 +81,7 @@ public class EngineTests {
 	public void ProjectileTriggerDamagesEnemyOnce() {
 		DumbFireProjectile shot = null; HealthAndDamage enemy = null;
 		Host.Scene(() => {
-			Cam("MainCamera").AddComponent<TortavioQueueSystem>().queueLinks = new QueueLinks[0];
+			Cam("MainCamera").gameObject.AddComponent<TortavioQueueSystem>().queueLinks = new QueueLinks[0];
 			var e = new GameObject("Enemy") { tag = "Enemy" };
 			e.AddComponent<BoxCollider>().size = new Vector3(2, 2, 2);
 			enemy = e.AddComponent<HealthAndDamage>();

@@ -9,8 +9,8 @@ public class ProfileAndMenuTests {
 	public ProfileAndMenuTests() { Host.Reset(); }
 
 	// Scene helpers, shared with StageSelectTests.
-	internal static Camera Cam() {
-		var g = new GameObject("GuiCamera") { tag = "GuiCamera" };
+	internal static Camera Cam(string tag = "GuiCamera") {
+		var g = new GameObject(tag) { tag = tag };
 		g.transform.position = new Vector3(0, 0, -10);
 		return g.AddComponent<Camera>();
 	}

@@ -5,16 +5,11 @@ using Xunit;
 public class QueueTests {
 	public QueueTests() { Host.Reset(); }
 
-	static void RunUntil(Func<bool> done, float max = 30) {
-		for (float t = 0; !done() && t < max; t += Host.FrameLength) Host.Step();
-		Assert.True(done());
-	}
-
 	[Fact]
 	public void KilledEnemyShipIsQueuedAndComesBackReset() {
 		var s = StageScene.Build(new StageScene.Options { spawnDelay = 1,
 			waves = new[] { StageScene.Wave(1, 300, 0, 10), StageScene.Wave(1, 300, 0) } });
-		RunUntil(() => GameObject.FindGameObjectWithTag("Enemy"));
+		Assert.True(TowerCombatTests.Until(() => GameObject.FindGameObjectWithTag("Enemy"), 30));
 		var ship = GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyShip>();
 		var hp = ship.GetComponent<HealthAndDamage>();
 		PackedSprite bar = null;
@@ -35,7 +30,7 @@ public class QueueTests {
 		var fighter = s.Queue.Pop("Fighter");
 		Host.Step();
 		Assert.Null(fighter.GetComponent<FindClosestTarget>().Scan());
-		RunUntil(() => !ship.isQueued);
+		Assert.True(TowerCombatTests.Until(() => !ship.isQueued, 30));
 		Assert.Equal(1, s.Status.shipCount);
 		Assert.Equal("Enemy", ship.tag);
 		Assert.Equal(150, hp.health);
@@ -50,7 +45,7 @@ public class QueueTests {
 		Host.Step();
 		var ms = s.MotherShip.GetComponent<HealthAndDamage>();
 		int full = ms.health;
-		RunUntil(() => GameObject.FindGameObjectWithTag("EnemyFire"));
+		Assert.True(TowerCombatTests.Until(() => GameObject.FindGameObjectWithTag("EnemyFire"), 30));
 		// The one shot, primed at load (its Start ran 6 s before), is reset when popped and flies on.
 		var shot = GameObject.FindGameObjectWithTag("EnemyFire");
 		while (ms.health == full) { Assert.Equal("EnemyFire", shot.tag); Host.Step(); }

@@ -1,6 +1,7 @@
 using Xunit;
 using UnityEngine;
 using static ProfileAndMenuTests;
+using static StageScene;
 
 // The research screen; the ResearchSystem prerequisite table and the CreditSystem floor.
 public class ResearchTests {
@@ -8,13 +9,8 @@ public class ResearchTests {
 
 	const string Hull = "Research_MotherShip_HullStrength", Hangar = "Research_MotherShip_Hangar";
 
-	static GameObject Number<T>(string tag, GameObject digits) where T : Component {
-		var g = new GameObject(tag) { tag = tag };
-		g.AddComponent<NumberSystem>().numbersPrefab = digits;
-		g.AddComponent<T>();
-		return g;
-	}
-	static string Text(string tag) => GameObject.FindGameObjectWithTag(tag).GetComponent<NumberSystem>().numbers.GetComponent<TextMesh>().text;
+	static GameObject Number<T>(string tag, GameObject digits) where T : Component => Make(tag, tag, C<NumberSystem>(n => n.numbersPrefab = digits), C<T>());
+	static string Text(string tag) => TowerMenuTests.Text(GameObject.FindGameObjectWithTag(tag));
 
 	[Fact]
 	public void ResearchScreenShowsTopicsAndBuysLevelsOnlyWhenAllowed() {
@@ -26,7 +22,7 @@ public class ResearchTests {
 		PackedSprite glow = null;
 		Host.Scene(() => {
 			cam = Cam();
-			var digits = Host.Prefab(() => { var d = new GameObject("Digits"); d.AddComponent<TextMesh>(); d.AddComponent<Renderer>(); return d; });
+			var digits = TowerMenuTests.Digits();
 			var price = Host.Prefab(() => Number<ResearchCreditPrice>("Price", digits));
 			var times = Host.Prefab(() => Number<ResearchTotalAmount>("Times", digits));
 			new GameObject { tag = "ResearchTerminal" }.AddComponent<ResearchTerminal>().defaultResearchDataText = Blank("Default", "Data");

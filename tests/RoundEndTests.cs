@@ -9,7 +9,7 @@ public class RoundEndTests {
 		var blast = Host.Prefab(() => new GameObject("Blast") { tag = "Blast" });
 		var s = StageScene.Build(new StageScene.Options { startEnergy = 1000, requiredJumpEnergy = requiredJumpEnergy, waves = new SpawnWaves[0],
 			configure = st => {
-				st.Prefabs["Jump"].tag = "Jump"; st.Prefabs["GameOverScreen"].tag = "GameOver";
+				st.Prefabs["Jump"].tag = "Jump";
 				st.Prefabs["CompleteDestruction"].GetComponent<CompleteDestruction>().explosionPrefab = blast; } });
 		Host.Step();
 		return s;

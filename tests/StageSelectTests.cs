@@ -146,33 +146,18 @@ public class StageSelectTests {
 
 	[Fact]
 	public void SettingsHelpInAStageShowsTowerOrMothershipHelp() {
-		var help = Host.Prefab(() => {
-			var h = new GameObject("Help");
-			var s = h.AddComponent<HelpScreen>(); s.towerHelpPrefab = Text("TowerHelp"); s.motherShipHelpPrefab = Text("MotherShipHelp");
-			Button<HelpScreenActions>("TowerHelpButton", -2).transform.parent = h.transform;
-			Button<HelpScreenActions>("MotherShipHelpButton", 0).transform.parent = h.transform;
-			return h;
-		});
-		Camera cam = null;
-		GameObject open = null;
-		Host.Scene(() => {
-			var main = new GameObject("Main") { tag = "MainCamera" };
-			main.AddComponent<Camera>(); main.AddComponent<GameStatus>();
-			cam = Cam();
-			var menu = new GameObject("Settings") { tag = "SettingsMenu" };
-			menu.AddComponent<SettingsMenuScreen>().optionsPrefab = Blank("Options", "Options");
-			open = Button<SettingsMenuScreenAction>("HelpButton", 2);
-			open.GetComponent<SettingsMenuScreenAction>().helpPrefab = help;
-			open.transform.parent = menu.transform;
-		});
+		var s = StageScene.Build(new StageScene.Options { configure = st => {
+			st.Prefabs["SettingsOptions"].tag = "Options"; st.Prefabs["TowerHelp"].tag = st.Prefabs["MotherShipHelp"].tag = "HelpText"; } });
+		Host.Step();
+		Click(s.GuiCamera, s.SettingsButton);
 		Host.Step();
 		Assert.NotNull(GameObject.FindGameObjectWithTag("Options"));
-		Click(cam, open);
+		Click(s.GuiCamera, GameObject.FindGameObjectWithTag("SettingsMenu").transform.Cast<Transform>().Single(t => t.name == "HelpButton").gameObject);
 		Host.Step();
 		Assert.Null(GameObject.FindGameObjectWithTag("Options")); // the help replaced the options
-		Host.ClickWorld(cam, new Vector3(-2, 0, 0));
+		Host.ClickWorld(s.GuiCamera, new Vector3(StageScene.GuiX - 50, 100, 0));
 		Assert.Equal(new[] { "TowerHelp(Clone)" }, Texts());
-		Host.ClickWorld(cam, Vector3.zero);
+		Host.ClickWorld(s.GuiCamera, new Vector3(StageScene.GuiX + 50, 100, 0));
 		Assert.Equal(new[] { "MotherShipHelp(Clone)" }, Texts());
 	}
 }

@@ -18,17 +18,6 @@ public class StageTests {
 		return s;
 	}
 	internal static void To(float time) => Host.Run(time - Time.time);
-	/// <summary>A player places a tower: click its button, move the shadow tower to x,y, press and release.</summary>
-	internal static bool Place(Stage s, string type, float x, float y) {
-		int n = s.Towers(type).Count;
-		var b = s.ButtonScreenPoint(type);
-		Host.Click(b.x, b.y);
-		var p = s.ReleaseScreenPoint(x, y);
-		Host.Mouse(p.x, p.y);
-		Host.Step(); Host.Step(); Host.Step();
-		Host.MouseButton(true); Host.Step(); Host.MouseButton(false); Host.Step(); Host.Step();
-		return s.Towers(type).Count > n;
-	}
 	static GameObject Pf(string name, string tag, params Action<GameObject>[] parts) => Host.Prefab(() => Make(name, tag, parts));
 	static void Set(object o, params object[] kv) {
 		for (int i = 0; i < kv.Length; i += 2) o.GetType().GetField((string)kv[i]).SetValue(o, kv[i + 1]);
@@ -82,9 +71,9 @@ public class StageTests {
 		foreach (var type in new[] { typeof(Stage12), typeof(Stage14) }) {
 			Host.Reset(1);
 			var s = Play(type, (st, b) => Set(b, "startSabotage", 5f));
-			Assert.True(Place(s, "Vulcan", -60, 40));
+			Assert.True(s.Place("Vulcan", -60, 40));
 			var early = s.Towers()[0];
-			To(5.5f); Assert.True(Place(s, "Vulcan", 60, -60));
+			To(5.5f); Assert.True(s.Place("Vulcan", 60, -60));
 			To(7.9f); Assert.Equal(2, s.Towers().Count);   // each blast waits 3 to 8 s
 			To(13.2f);
 			Assert.True(early == null);
@@ -107,7 +96,7 @@ public class StageTests {
 				Assert.Equal(21000, s.StoredEnergy);
 				Assert.Equal((1500, 225), (ship.health, Tagged("MotherShip")[1].GetComponent<HealthAndDamage>().health));
 			}
-			Assert.True(Place(s, "Vulcan", -60, 40));
+			Assert.True(s.Place("Vulcan", -60, 40));
 			var tower = s.Towers()[0].GetComponent<HealthAndDamage>();
 			To(4.9f); Assert.Empty(Tagged("Flare"));
 			To(6.1f);
@@ -125,8 +114,7 @@ public class StageTests {
 	[Fact]
 	public void Stage21TurnsTheMothershipLostToAFlareIntoItsFailedDialogOnce() {
 		var flare = Pf("Flare", "Flare", Spr(50, 50), C<ColorPulse>(), C<SolarFlare>(f => f.explosionType = "Explosion"));
-		var s = Play(typeof(Stage21), (st, b) => { Set(b, "solarFlare", flare, "flarePosition", new Vector3(-300, 0, 0), "failedDialog", Pf("Failed", "Dialog"));
-			st.Prefabs["GameOverScreen"].tag = "GameOver"; }, new Options { motherShipHealth = 30 });
+		var s = Play(typeof(Stage21), (st, b) => { Set(b, "solarFlare", flare, "flarePosition", new Vector3(-300, 0, 0), "failedDialog", Pf("Failed", "Dialog")); }, new Options { motherShipHealth = 30 });
 		var ship = s.MotherShip;
 		while (ship && Time.time < 10) Host.Step();   // 20 from the flare and 20 passed on by the damage point
 		float t = Time.time;
@@ -189,7 +177,7 @@ public class StageTests {
 		o.research["Research_MotherShip_HullStrength"] = 1; o.research["Research_MotherShip_Hangar"] = 1;
 		var s = Play(typeof(Stage41), (st, b) => Set(b, "superNovaPefab", Pf("Nova", "Nova"), "superNovaTime", 5f, "blastPosition", new Vector3(-300, 50, 0)), o);
 		Assert.Equal(GameStatus.InBetweenLevels, s.Status.gameStatus);
-		Assert.True(Place(s, "Vulcan", -60, 40));
+		Assert.True(s.Place("Vulcan", -60, 40));
 		To(4.9f); Assert.Empty(Tagged("Nova"));
 		To(5.2f); Assert.Equal("(-300.0, 50.0, 0.0)", GameObject.FindGameObjectWithTag("Nova").transform.position.ToString());
 		To(9.9f);

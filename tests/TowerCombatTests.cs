@@ -6,13 +6,13 @@ using UnityEngine;
 // Towers fighting, on the stage scene; enemies come from the queue system and hold still (speed 0).
 public class TowerCombatTests {
 	StageScene.Stage stage;
-	public TowerCombatTests() { Host.Reset(); }
 
-	void Build(Action<StageScene.Stage> configure = null) {
+	void Build(Action<StageScene.Stage> configure = null, int enemyHp = 5000) {
 		Host.Reset();
 		stage = StageScene.Build(new StageScene.Options { spawnDelay = 1e4f, configure = s => {
-			s.Prefabs["EnemyShip"].GetComponent<EngineSystem>().speed = 0;
-			s.Prefabs["EnemyShip"].GetComponent<HealthAndDamage>().health = s.Prefabs["EnemyShip"].GetComponent<HealthAndDamage>().maxHealth = 5000;
+			var e = s.Prefabs["EnemyShip"];
+			e.GetComponent<EngineSystem>().speed = 0;
+			Hp(e).health = Hp(e).maxHealth = enemyHp;
 			configure?.Invoke(s); } });
 		Host.Step();
 	}
@@ -29,7 +29,7 @@ public class TowerCombatTests {
 	}
 	static HealthAndDamage Hp(Component c) => c.GetComponent<HealthAndDamage>();
 	static HealthAndDamage Hp(GameObject g) => g.GetComponent<HealthAndDamage>();
-	static bool Until(Func<bool> done, float seconds) {
+	internal static bool Until(Func<bool> done, float seconds) {
 		for (float t = 0; t < seconds && !done(); t += Host.FrameLength) Host.Step();
 		return done();
 	}
@@ -160,7 +160,7 @@ public class TowerCombatTests {
 
 	[Fact]
 	public void DestroyedThingsExplodeAndEnemiesReturnToTheQueue() {
-		Build(s => s.Prefabs["EnemyShip"].GetComponent<HealthAndDamage>().health = s.Prefabs["EnemyShip"].GetComponent<HealthAndDamage>().maxHealth = 150);
+		Build(enemyHp: 150);
 		var tower = Tower("Matter", 80, 0);
 		var e = Enemy(80, 120);
 		int energy = 0;

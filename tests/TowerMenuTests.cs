@@ -15,7 +15,7 @@ public class TowerMenuTests {
 		Host.Reset();
 		var o = new Options { spawnDelay = 1e4f, startEnergy = 5000, configure = s => {
 			var menu = s.MenuToggle.upgradeMenu.transform;
-			var digits = Host.Prefab(() => Make("Digits", null, C<TextMesh>(), Rend));
+			var digits = Digits();
 			GameObject Kid(float dx, float dy, string click, params Action<GameObject>[] parts) {
 				var k = Make(click ?? "Price", null, parts);
 				if (click != null) { Spr(40, 40)(k); Box(40, 40)(k); k.AddComponent<TortavioGuiObject>().onClickMethodName = click; }
@@ -39,12 +39,9 @@ public class TowerMenuTests {
 		return tower;
 	}
 	void Click(GameObject button) => Host.ClickWorld(stage.GuiCamera, button.transform.position);
-	static bool Until(Func<bool> done, float seconds) {
-		for (float t = 0; t < seconds && !done(); t += Host.FrameLength) Host.Step();
-		return done();
-	}
 	static int Frame(GameObject g) => g.GetComponent<PackedSprite>().curFrame;
-	static string Text(GameObject g) => g.GetComponent<NumberSystem>().numbers.GetComponent<TextMesh>().text;
+	internal static string Text(GameObject g) => g.GetComponent<NumberSystem>().numbers.GetComponent<TextMesh>().text;
+	internal static GameObject Digits() => Host.Prefab(() => Make("Digits", null, C<TextMesh>(), Rend));
 
 	[Fact]
 	public void SelectingATowerSlidesInTheUpgradeMenuToUpgradeToggleAndSell() {
@@ -61,7 +58,7 @@ public class TowerMenuTests {
 			int level = tower.hasLevel.level, energy = 0;
 			Click(upgrade);
 			float clicked = Time.time;
-			Assert.True(Until(() => { if (tower.hasLevel.level > level) return true; energy = stage.StoredEnergy; Assert.False(tower.SystemChecks()); return false; }, 3.2f));
+			Assert.True(TowerCombatTests.Until(() => { if (tower.hasLevel.level > level) return true; energy = stage.StoredEnergy; Assert.False(tower.SystemChecks()); return false; }, 3.2f));
 			Assert.InRange(Time.time - clicked, 2.9f, 3.1f);
 			Assert.Equal(energy - price, stage.StoredEnergy);
 			Host.Run(0.3f);

@@ -8,19 +8,19 @@ public class TowerPlacementTests {
 
 	Stage s;
 
-	void Press(Camera cam, Vector3 world) { Host.ClickWorld(cam, world); Host.Step(); }
+	void Press(GameObject b) { Host.ClickWorld(s.GuiCamera, b.transform.position); Host.Step(); }
 	/// <summary>Clicks the Vulcan button and moves the shadow tower to world x,y; release = let go there.</summary>
 	PackedSprite Hover(float x, float y) {
-		Press(s.GuiCamera, s.Button("Vulcan").transform.position);
+		Press(s.Button("Vulcan"));
 		var p = s.ReleaseScreenPoint(x, y); Host.Mouse(p.x, p.y); Host.Step(); Host.Step();
 		return GameObject.FindGameObjectWithTag("Shadow").GetComponent<PackedSprite>();
 	}
 	static void Release() { Host.MouseButton(true); Host.Step(); Host.MouseButton(false); Host.Step(); }
-	string Shown(string name) => s.Button("Vulcan").transform.Cast<Transform>().First(k => k.name == name).GetComponent<NumberSystem>().numbers.GetComponent<TextMesh>().text;
+	string Shown(string name) => TowerMenuTests.Text(s.Button("Vulcan").transform.Cast<Transform>().First(k => k.name == name).gameObject);
 
 	[Fact]
 	public void VulcanButtonBuildsAConnectedTowerNextToTheMothershipAndFailedPlacementsCostNothing() {
-		var digits = Host.Prefab(() => Make("Digits", null, C<TextMesh>(), Rend));
+		var digits = TowerMenuTests.Digits();
 		GameObject collapse = null;
 		s = Build(new Options { startEnergy = 350, configure = st => {
 			st.Prefabs["ShadowTower"].tag = "Shadow";
@@ -70,12 +70,12 @@ public class TowerPlacementTests {
 
 		// The collapse button turns every tower button 90 degrees about y, and back; presses during a turn are ignored.
 		var sprite = collapse.GetComponent<PackedSprite>();
-		Press(s.GuiCamera, collapse.transform.position);
-		Press(s.GuiCamera, collapse.transform.position);
+		Press(collapse);
+		Press(collapse);
 		Assert.Equal((1, true), (sprite.curAnimIndex, s.Button("Vulcan").GetComponent<RotateOnY>().isRotating));
 		Host.Run(1.5f);
 		Assert.All(GameObject.FindGameObjectsWithTag("TowerButton"), b => Assert.Equal(270, b.transform.eulerAngles.y, 2));
-		Press(s.GuiCamera, collapse.transform.position);
+		Press(collapse);
 		Host.Run(1.5f);
 		Assert.Equal((0, true), (sprite.curAnimIndex, sprite.paused));
 		Assert.All(GameObject.FindGameObjectsWithTag("TowerButton"), b => Assert.Equal(0, b.transform.eulerAngles.y, 2));

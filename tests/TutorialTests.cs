@@ -29,7 +29,7 @@ public class TutorialTests {
 		Next(); Assert.Equal("T3", Shown());
 		Next(2); Assert.Equal("", Shown());   // step 3 hides its text and waits for a harvest tower
 		Host.Run(2); Assert.Equal("", Shown());
-		Assert.True(StageTests.Place(s, "Harvest", 60, 60));
+		Assert.True(s.Place("Harvest", 60, 60));
 		Host.Run(0.6f); Assert.Equal("T4", Shown());
 		Next(3); Assert.Equal("T7", Shown());   // step 7: energy flows at 100 a second, harmless drones come
 		int energy = s.StoredEnergy;
@@ -40,7 +40,7 @@ public class TutorialTests {
 		Assert.All(drones, d => Assert.Equal(0, d.GetComponent<WeaponSystem>().ModifiedPower()));
 		Next(); Assert.Equal("", Shown());   // step 8 waits for a vulcan tower
 		Host.Run(2); Assert.Equal("", Shown());
-		Assert.True(StageTests.Place(s, "Vulcan", -60, 40));
+		Assert.True(s.Place("Vulcan", -60, 40));
 		Host.Run(0.6f); Assert.Equal("T9", Shown());
 		Next(2); Assert.Equal("T11", Shown());
 		Next(); Assert.Equal("", Shown());
